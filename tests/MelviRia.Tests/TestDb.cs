@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Xunit;
+
+// The program works in its current folder (lab.db, runme.sql), so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MelviRia.Tests
+{
+    /// <summary>
+    /// An empty working folder with the program's runme.sql, made current, and a Db on its lab.db.
+    /// </summary>
+    public class TestDb : IDisposable
+    {
+        public static readonly string Script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "runme.sql");
+        private readonly string prev = Directory.GetCurrentDirectory();
+        public readonly string Dir;
+        public readonly Db db;
+
+        public TestDb(bool schema = true)
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "melviria-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            Directory.SetCurrentDirectory(Dir);
+            db = new Db();
+            if (schema) db.RunScript(Script, true);
+        }
+
+        public string Scalar(string sql) { return db.SelectString(sql); }
+
+        public void Dispose()
+        {
+            db.ConClose();
+            Directory.SetCurrentDirectory(prev);
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+}
