@@ -165,7 +165,7 @@ namespace MelviRia
 					sortdir = ListSortDirection.Descending;
 			}
 			string query =
-				"select ser_id,ser_masz_id,ser_data,ser_prb_id,sk_status,ser_pro_id,pro_symbol dsp_pro_symbol,prb_sid,prb_mat_id,sk_id,p_id,k_id,p_plec,p_ur,mat_symbol dsp_mat_symbol,p_nazwisko dsp_pacjent,p_imie dsp_imie,p_pid dsp_pid,cfg_p1,k_symbol  "+
+				"select ser_id,ser_masz_id,ser_data,ser_prb_id,ser_status,sk_status,ser_pro_id,pro_symbol dsp_pro_symbol,prb_sid,prb_mat_id,sk_id,p_id,k_id,p_plec,p_ur,mat_symbol dsp_mat_symbol,p_nazwisko dsp_pacjent,p_imie dsp_imie,p_pid dsp_pid,cfg_p1,k_symbol  "+
 				"from v_serie where ";
 			if (sk_mode)
 			{
