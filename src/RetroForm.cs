@@ -198,6 +198,46 @@ public partial class RetroForm : Form {
 		}
 	}
 
+	/// <summary>
+	/// Builds the column list from col_q, loads the rows of m_query and puts the values of m_par
+	/// into the cells matched by sk_id and column name.
+	/// </summary>
+	private void LoadData() {
+		string cols="";
+		foreach(DataRow r in LoadQuery(col_q).Tables[0].Rows) cols+=r["dsp"].ToString();
+		DS=LoadQuery(m_query.Replace(":0",cols));
+		DT=DS.Tables[0];
+		// Each "name" of the column list comes back as its own text, under its quoted name: the
+		// cells are emptied and the quotes dropped.
+		for(int i=0;i<DT.Columns.Count;i++)
+			if(DT.Columns[i].ColumnName.StartsWith("\"")) {
+				foreach(DataRow r in DT.Rows) r[i]=DBNull.Value;
+				DT.Columns[i].ColumnName=DT.Columns[i].ColumnName.Trim('"');
+			}
+		foreach(DataRow w in LoadQuery(m_par).Tables[0].Rows)
+			if(DT.Columns.Contains(w["col"].ToString().Trim('"')))
+				foreach(DataRow r in DT.Select("sk_id="+w["sk_id"]))
+					r[w["col"].ToString().Trim('"')]=w["dsp"];
+		// sk_id only keys the rows: it is not shown nor printed.
+		DT.Columns["sk_id"].ColumnMapping=MappingType.Hidden;
+		atBindingSource.DataSource=DT;
+		dbNavigator.BindingSource=atBindingSource;
+		// Bound again so the columns SetRaport cleared are generated anew.
+		rapGridView.DataSource=null;
+		rapGridView.DataSource=atBindingSource;
+		printButton.Enabled=DT.Rows.Count>0;
+		schowekButton.Enabled=DT.Rows.Count>0;
+	}
+
+	/// <summary>
+	/// :PAR is the chosen profile condition (every test when none); the dates are parameters.
+	/// </summary>
+	private DataSet LoadQuery(string q) {
+		db.AddParam(":DATA_OD",DataOd.Text);
+		db.AddParam(":DATA_DO",DataDo.Text);
+		return db.LoadData(q.Replace(":PAR",par_val.Length>0 ? par_val : "1=1"));
+	}
+
 	private void DataOd_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
 
 		if(e.KeyCode==Keys.Enter)
