@@ -468,3 +468,9 @@ INSERT OR IGNORE INTO protokoly (prot_id, prot_symbol) VALUES (3, 'K4500');
 INSERT OR IGNORE INTO protokoly (prot_id, prot_symbol) VALUES (4, 'ERMA PCE 210');
 INSERT OR IGNORE INTO protokoly (prot_id, prot_symbol) VALUES (5, 'Clinitek500');
 INSERT OR IGNORE INTO protokoly (prot_id, prot_symbol) VALUES (6, 'BC2300');
+
+/* Mail (MailForm): SMTP server and port, sender, default recipient (the consultant) */
+INSERT OR IGNORE INTO konfig (ko_symbol, ko_wartosc) VALUES ('SMTP_SERVER', NULL);
+INSERT OR IGNORE INTO konfig (ko_symbol, ko_wartosc) VALUES ('SMTP_PORT', '25');
+INSERT OR IGNORE INTO konfig (ko_symbol, ko_wartosc) VALUES ('MAIL_FROM', NULL);
+INSERT OR IGNORE INTO konfig (ko_symbol, ko_wartosc) VALUES ('MAIL_TO', NULL);
