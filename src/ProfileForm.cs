@@ -564,6 +564,7 @@ namespace MelviRia
 
         private void dataGridView1_RowEnter_1(object sender, DataGridViewCellEventArgs e)
         {
+            if (db == null) return; // Mono enters the first row already in InitializeComponent
             
             
             
