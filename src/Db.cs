@@ -804,6 +804,10 @@ namespace MelviRia {
    return res;
   }        
   /// <summary>
+  /// Bez ustawień każda wartość jest przyjmowana.
+  /// </summary>
+  public bool SimpleValidaion(ref string data) { return true; }
+  /// <summary>
   /// Tworzenie nowego skierowania
   /// </summary>
   /// <returns>Idnetyfikator skierowania</returns>

@@ -32,6 +32,7 @@ namespace MelviRia
                     case "K4500": prot = new K1000KDPS(db, d.Id); break;
                     case "ERMA PCE 210": prot = new PCE210(db, d.Id); break;
                     case "Clinitek500": prot = new Clinitek500(db, d.Id); break;
+                    case "BC2300": prot = new BC2300(db, d.Id); break;
                 }
                 // An unknown analyser type gets no protocol and is skipped.
                 if (prot != null)

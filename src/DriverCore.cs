@@ -222,6 +222,7 @@ namespace MelviRia
 					_TcpServer = new TcpServer ( new IPEndPoint ( IPAddress.Parse ( ip ), port ) );
 					_TcpServer.DataReceived += new TcpServer.DataReceivedEventHandler ( _TcpServer_DataReceived );
 					_TcpServer.Activate ();
+					db.ComOpened ( ip + ":" + port, ip + ":" + port + ": otwarty" );
 				}
 
 				 ip = db.GetParameter ( masz_id, "DEVIP", "" );

@@ -15,6 +15,10 @@ namespace MelviRia
         public static string ENQ = "\x05";
         public static string ETX = "\x03";
         public static string EOT = "\x04";
+        public static string CR = "\r";
+        public static string LF = "\n";
+        public static string ETB = "\x17";
+        public static string EOF = "\x1A";
 
         protected string masz_id = "";
         protected Db db;
@@ -60,7 +64,7 @@ namespace MelviRia
                 return def_value;
         } // GetParameter
 
-        public StringComm dc;
+        public DriverCore dc;
 
         virtual protected void OnTimeout()
         {
@@ -88,6 +92,21 @@ namespace MelviRia
         }
 
         public virtual void DataReceive(string aux) { ; }
+
+        /// <summary>
+        /// The driver reads its settings (IP/PORT, DEVIP or COM...) when it is created, so a restart
+        /// picks up what was changed.
+        /// </summary>
+        public void Start()
+        {
+            dc = new DriverCore(db, masz_id, this);
+            dc.Start();
+        }
+
+        public void Stop()
+        {
+            dc.Stop();
+        }
 
         protected Timer timer1=null;
         /// <summary>
