@@ -520,48 +520,48 @@ namespace MelviRia
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.p_id,
-            this.p_nazwisko,
             this.p_imie,
+            this.p_nazwisko,
             this.p_pid,
-            this.p_ur,
-            this.p_plec,
-            this.p_status,
-            this.p_time});
+            this.p_status});
             this.dataGridView1.Location = new System.Drawing.Point(3, 50);
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.Size = new System.Drawing.Size(703, 291);
             this.dataGridView1.TabIndex = 5;
+            this.dataGridView1.Enter += new System.EventHandler(this.dataGridView1_Enter);
+            this.dataGridView1.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_RowEnter_1);
+            this.dataGridView1.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView1_CellValidating);
             // 
             // p_id
             // 
-            this.p_id.DataPropertyName = "p_id";
+            this.p_id.DataPropertyName = "k_id";
             this.p_id.Frozen = true;
-            this.p_id.HeaderText = "p_id";
-            this.p_id.Name = "p_id";
+            this.p_id.HeaderText = "k_id";
+            this.p_id.Name = "k_id";
             this.p_id.Visible = false;
             this.p_id.Width = 5;
             // 
             // p_nazwisko
             // 
             this.p_nazwisko.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.p_nazwisko.DataPropertyName = "p_nazwisko";
-            this.p_nazwisko.HeaderText = "Nazwisko";
-            this.p_nazwisko.Name = "p_nazwisko";
+            this.p_nazwisko.DataPropertyName = "k_nazwa";
+            this.p_nazwisko.HeaderText = "Nazwa";
+            this.p_nazwisko.Name = "k_nazwa";
             // 
             // p_imie
             // 
             this.p_imie.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_imie.DataPropertyName = "p_imie";
-            this.p_imie.HeaderText = "Imię";
-            this.p_imie.Name = "p_imie";
+            this.p_imie.DataPropertyName = "k_symbol";
+            this.p_imie.HeaderText = "Symbol";
+            this.p_imie.Name = "k_symbol";
             this.p_imie.Width = 51;
             // 
             // p_pid
             // 
             this.p_pid.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_pid.DataPropertyName = "p_pid";
-            this.p_pid.HeaderText = "ID(PESEL)";
-            this.p_pid.Name = "p_pid";
+            this.p_pid.DataPropertyName = "k_kod";
+            this.p_pid.HeaderText = "Kod";
+            this.p_pid.Name = "k_kod";
             this.p_pid.Width = 83;
             // 
             // p_ur
@@ -589,12 +589,11 @@ namespace MelviRia
             // p_status
             // 
             this.p_status.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_status.DataPropertyName = "p_status";
+            this.p_status.DataPropertyName = "k_status";
             this.p_status.FalseValue = "N";
             this.p_status.HeaderText = "Akt";
-            this.p_status.Name = "p_status";
+            this.p_status.Name = "k_status";
             this.p_status.TrueValue = "T";
-            this.p_status.Visible = false;
             this.p_status.Width = 29;
             // 
             // p_time
@@ -619,7 +618,7 @@ namespace MelviRia
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
             this.Name = "KartaOsoby";
-            this.Text = "Spis osób";
+            this.Text = "Kontrahenci";
             this.Load += new System.EventHandler(this.KartaOsoby_Load);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.KartaOsoby_FormClosed);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.KartaOsoby_FormClosing);
@@ -804,7 +803,6 @@ namespace MelviRia
             LoadData();
             current_DS = DS;
             current_DT = DT;
-            DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
         }
 
         private void DT_TableNewRow(object sender, DataTableNewRowEventArgs e)
@@ -872,9 +870,9 @@ namespace MelviRia
             {
                 // The id is inserted as-is, with no quoting, so it must hold a plain numeric key.
                 string SQL = "select at_id,at_typ,at_nazwa ,k_id,kt_val  from v_kontrahenci_at where k_id= " + loaded_qc_id;
-                // Only a filter longer than one character is used. Filters built by ExecuteQuery
-                // are always longer than that.
-                if (filter.Length > 1) SQL = SQL + " and " + filter;
+                // Only a filter built by a query on this grid is used; a query on the contractor
+                // list names contractor columns.
+                if (filter.Length > 1 && current_grid == badGridView) SQL = SQL + " and " + filter;
                 badDS = db.LoadData(SQL);
                 // LoadData returns a new DataSet each time, so dsets must be updated here or
                 // change checks and Commit would look at the old one.
@@ -895,7 +893,7 @@ namespace MelviRia
 
         public void LoadData()
         {
-            string SQL = "select k_id,k_symbol,k_nazwa,k_status from kontrahenci";
+            string SQL = "select k_id,k_symbol,k_nazwa,k_status,k_kod from kontrahenci";
             // A filter from query mode is added here as a where clause; LoadData leaves it set, so
             // later reloads of this list keep it until a new query clears it.
             if (filter.Length > 1) SQL = SQL + " where " + filter;
@@ -904,6 +902,7 @@ namespace MelviRia
             DT = DS.Tables[0];
             DT.TableName = "kontrahenci";
             dsets[0] = DS;
+            DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
             if (DT.Rows.Count == 0 && filter.Length > 0)
                 MessageBox.Show("Zapytanie nie znalazło żadnego kontrahenta", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             atBindingSource.DataSource = DT;

@@ -602,7 +602,7 @@ namespace MelviRia
         {
             // Catalogue and administration editors do nothing while db.Arch_mode is set.
             if (db.Arch_mode) return; 
-            KontrahenciForm rapForm = KontrahenciForm.GetKontrahenciFormInstance();
+            KartaOsoby rapForm = KartaOsoby.GetKartaOsobyInstance();
             rapForm.MdiParent = this;
             rapForm.SetDb(db);
             rapForm.Show();
