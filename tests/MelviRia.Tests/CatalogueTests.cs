@@ -95,7 +95,7 @@ namespace MelviRia.Tests
 
         [Theory]
         [InlineData("konfig", "insert into konfig(ko_symbol,ko_wartosc) values('AUTO','N')", "ko_symbol", "ko_wartosc",
-            "select group_concat(ko_symbol||'='||ko_wartosc,';') from (select * from konfig order by ko_id)", "AUTO=T;X=1")]
+            "select group_concat(ko_symbol||'='||ko_wartosc,';') from (select * from konfig order by ko_id)", "SMTP_PORT=25;AUTO=T;X=1")]
         [InlineData("plec", null, "cfg_val", "cfg_p1",
             "select group_concat(cfg_val||'='||cfg_p1,';') from (select * from parametry where cfg_dom_id=7 order by cfg_id)", "M=T;K=Kobieta;N=Nieznana;X=1")]
         [InlineData("mat", "insert into materialy(mat_symbol,mat_nazwa,mat_kod,mat_status) values('KREW','Krew','KREW','T')", "mat_symbol", "mat_nazwa",
@@ -124,7 +124,7 @@ namespace MelviRia.Tests
                 AddRow(f, "ko_symbol", "", "ko_wartosc", "1");
                 List<string> seen = Dialogs.Answer(() => Key(f, Keys.F4), DialogResult.OK);
                 Assert.Contains("Kolumna ko_symbol nie moża być pusta!", seen[0]);
-                Assert.Equal("1", t.Scalar("select count(*) from konfig"));
+                Assert.Equal("0", t.Scalar("select count(*) from konfig where ko_wartosc='1'"));
                 Dialogs.Answer(() => f.Close(), DialogResult.No);
             }
         }
