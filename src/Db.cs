@@ -476,6 +476,7 @@ namespace MelviRia {
    sql_cmd.CommandText = CommandText;
    sql_cmd.ExecuteNonQuery();
    sql_cmd.CommandText = "commit";
+   sql_cmd.ExecuteNonQuery();
   }
 
   private string Ad(string src, string v) {
