@@ -1229,8 +1229,10 @@ namespace MelviRia {
    try {
     foreach (DataRow r in t.Rows) {
      r["dev_masz_id"]=masz_id;
+     AddParam("@v_masz_id", masz_id);
      id = SelectString("select count(*) from protokoly_at " +
       " where dev_prot_id=" + r["dev_prot_id"].ToString() + 
+      " and dev_masz_id= @v_masz_id" +
       " and dev_at_id=" + r["dev_at_id"].ToString() , ref sql_cmd);
      if (id == "0") {
       sql_cmd.CommandText = "insert into " + t.TableName + " (" + ColNames(t) + ")values(" + ColValues(r) + ")";
