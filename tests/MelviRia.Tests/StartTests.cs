@@ -1,0 +1,56 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MelviRia.Tests
+{
+    public class StartTests
+    {
+        private static MainForm Start()
+        {
+            var f = new MainForm();
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        // Closes the child windows as MainForm's own closing does, without asking to exit.
+        private static void Stop(MainForm f)
+        {
+            foreach (Form c in f.MdiChildren) c.Close();
+            f.Dispose();
+        }
+
+        [Fact]
+        public void FirstStartCreatesTheBaseAndShowsTheOrderList()
+        {
+            using (var t = new TestDb(false))
+            {
+                File.Copy(TestDb.Script, "runme.sql");
+                MainForm f = Start();
+                try
+                {
+                    Assert.True(File.Exists("lab.db"));
+                    Assert.Equal("SSK", f.db.SelectString("select dom_val from dziedziny where dom_id=4"));
+                    Assert.Contains(f.MdiChildren, c => c is SkListaForm);
+                    Assert.False(File.Exists("runme.sql"));
+                }
+                finally { Stop(f); }
+            }
+        }
+
+        [Fact]
+        public void APendingScriptRunsOnceAndIsRemoved()
+        {
+            using (var t = new TestDb())
+            {
+                File.WriteAllText("runme.sql", "insert into archiwum(arch_plik,arch_opis) values('x.db','z runme');\n");
+                Stop(Start());
+                Assert.False(File.Exists("runme.sql"));
+                Stop(Start());
+                Assert.Equal("1", t.Scalar("select count(*) from archiwum where arch_opis='z runme'"));
+            }
+        }
+    }
+}
