@@ -22,6 +22,7 @@ namespace MelviRia
         /// confirmed close.
         /// </summary>
         private bool must = false;
+        private bool exiting = false;
         public Db db = new Db();
 
         private System.Windows.Forms.StatusStrip mainStatusStrip;
@@ -635,6 +636,9 @@ namespace MelviRia
                 if (Commo.AskExitApp() == System.Windows.Forms.DialogResult.No) 
                     { e.Cancel=true; return; }
             must = true;
+            // Mono raises FormClosing again from Application.Exit: the second time only lets it close.
+            if (exiting) return;
+            exiting = true;
             try
             {
                 // A child that throws while closing stops this loop. The exception is ignored, and
