@@ -328,6 +328,7 @@ namespace MelviRia
         private bool Commit(bool refresh)
         {
             Validate();
+            askBindingSource.EndEdit(); // Mono's Validate() leaves the attribute row in edit, unsaved
             bool ok = true;
             foreach(DataSet ds in dsets)
             {
@@ -758,6 +759,7 @@ namespace MelviRia
             if (e.RowIndex < 0) return;
             if (read_only) return;
             db.dRow = null;
+            askGridView.EndEdit(); // Mono opens the cell's editor on the double click; its empty text would overwrite the pick
             ListaPodpowiedzi();
             if (db.dRow != null)
             {

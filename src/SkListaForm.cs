@@ -2263,6 +2263,7 @@ namespace MelviRia {
 
 		private void wynGridView_Enter(object sender, System.EventArgs e)
 		{
+			if (wynBindingSource.DataSource == null) return; // Mono enters this grid in Show(), before wynLoadData binds its columns
 			Commo.LeaveGrid(current_grid);
 			dbNavigator.BindingSource = wynBindingSource;
 			wynGridView.DataSource = wynBindingSource;
