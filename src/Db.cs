@@ -2424,7 +2424,7 @@ namespace MelviRia {
          if (z == null) continue;
 
          string pth = global::System.IO.Path.GetTempPath();
-         if (!pth.EndsWith(@"\")) pth = pth + @"\";
+         if (!pth.EndsWith(global::System.IO.Path.DirectorySeparatorChar.ToString())) pth = pth + global::System.IO.Path.DirectorySeparatorChar;
 
          pth = pth + "IMP" + ra["wyn_id"].ToString() + ".PNG";
 
