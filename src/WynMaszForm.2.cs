@@ -153,7 +153,7 @@ namespace MelviRia
 			{
 				if(Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
 			}
-      wynDS.Clear();
+      wynDS.Clear();loaded_ser_id = ""; // serRowEnter ładuje wyniki bieżącej serii od nowa
 			queryMode = false;
 			db.ClrParams();
 			string old_ser_id  = "";
@@ -199,6 +199,7 @@ namespace MelviRia
 			if (serDT.Rows.Count==0 && filter.Length>0)
 				MessageBox.Show(m_caption+": Zapytanie nie znalazło elementów","Brak danych",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 			filter = "";
+			serGridView.DataSource = null; // Mono: kolumny i pozycja tylko przy nowym źródle
 			serBindingSource.DataSource = serDT;
 			dbNavigator.BindingSource = serBindingSource;
 			serGridView.DataSource = serBindingSource;
@@ -250,6 +251,7 @@ namespace MelviRia
 				if (wynDT.Rows.Count==0 && filter.Length>0)
 					MessageBox.Show(m_caption+": Zapytanie nie znalazło elementów","Brak danych",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 				filter = "";
+				wynBindingSource.CancelEdit();wynGridView.DataSource = null; // j. w., bez rozpoczętego wiersza "*"
 				wynBindingSource.DataSource = wynDT;
 				wynGridView.DataSource = wynBindingSource;
 				wynDT.TableNewRow += new DataTableNewRowEventHandler(wynDT_TableNewRow);
@@ -328,7 +330,7 @@ namespace MelviRia
 			if (new_res)  // czy niektóre serie zakończone
 			{
         db.ClrParams();db.AddParam("@loaded_ser_id",loaded_ser_id);
-        v_sk_id = db.SelectString("select prb_sk_id from v_serie where ser_id= @loaded_ser_id ");
+        string v_sk_id = db.SelectString("select prb_sk_id from v_serie where ser_id= @loaded_ser_id ");
 				Commo.EndSk(ref db,v_sk_id);
 				Commo.PartSk(ref db,v_sk_id);
 			}
@@ -1040,6 +1042,7 @@ namespace MelviRia
     {
         foreach (DataGridViewRow dr in wynGridView.Rows)
         {
+          if (dr.IsNewRow) continue; // Mono: wiersz "*" nie ma jeszcze wiersza danych
           try
           {
             if (dr.Cells["wyn_status"].Value.ToString()!=status)
