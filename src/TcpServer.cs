@@ -37,10 +37,13 @@ namespace MelviRia
         public void Deactivate()
         {
             Commo.LogDbg("TcpServer Deactivate()");
-            if (listener != null) listener.Close();
-            listener = null;
-            if (handler != null) handler.Close();
-            handler = null;
+            lock (sync)
+            {
+                if (listener != null) listener.Close();
+                listener = null;
+                if (handler != null) handler.Close();
+                handler = null;
+            }
         }
 
         public bool Connected()
@@ -55,9 +58,14 @@ namespace MelviRia
             {
                 StateObject state = new StateObject();
                 state.workSocket = l.EndAccept(ar);
-                // Nowe połączenie aparatu zastępuje poprzednie.
-                if (handler != null) handler.Close();
-                handler = state.workSocket;
+                lock (sync)
+                {
+                    // Połączenie przyjęte po Deactivate nie zostaje otwarte.
+                    if (l != listener) { state.workSocket.Close(); return; }
+                    // Nowe połączenie aparatu zastępuje poprzednie.
+                    if (handler != null) handler.Close();
+                    handler = state.workSocket;
+                }
                 Commo.LogDbg("TcpServer połączony z " + handler.RemoteEndPoint.ToString());
                 handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), state);
                 l.BeginAccept(new AsyncCallback(AcceptCallback), l);
