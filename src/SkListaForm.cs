@@ -203,6 +203,7 @@ namespace MelviRia {
 		{
 			m_SkListaForm = null;
 			db.MaszEndSerEvent -= new MaszEndSerEventHandler(db_MaszEndSerEvent);
+			Application.Idle -= new EventHandler(this.OnIdle);
 		}
 
         public void OnIdle(object sender, EventArgs e)
@@ -292,6 +293,7 @@ namespace MelviRia {
         public void SetDb(Db _db, bool _read_only)
         {
             db = _db;
+            db.MaszEndSerEvent -= new MaszEndSerEventHandler(db_MaszEndSerEvent);
             db.MaszEndSerEvent += new MaszEndSerEventHandler(db_MaszEndSerEvent);
             read_only = _read_only;
             wynGridView.RowTemplate.Height = Commo.RowHeight;
@@ -328,6 +330,7 @@ namespace MelviRia {
             }
             skGridView.Focus();
             skGridView_Enter(null, null);
+            Application.Idle -= new EventHandler(this.OnIdle);
             Application.Idle += new EventHandler(this.OnIdle);
         }
         

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,6 +36,12 @@ namespace MelviRia.Tests
                     Assert.Equal("SSK", f.db.SelectString("select dom_val from dziedziny where dom_id=4"));
                     Assert.Contains(f.MdiChildren, c => c is SkListaForm);
                     Assert.False(File.Exists("runme.sql"));
+                    // Baza danych opened again from the menu keeps one handler of the list on the base.
+                    MethodInfo baza = typeof(MainForm).GetMethod("bazaDanychToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                    baza.Invoke(f, new object[] { f, System.EventArgs.Empty });
+                    baza.Invoke(f, new object[] { f, System.EventArgs.Empty });
+                    var handlers = (System.Delegate)typeof(Db).GetField("MaszEndSerEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f.db);
+                    Assert.Single(handlers.GetInvocationList(), d => d.Target is SkListaForm);
                 }
                 finally { Stop(f); }
             }
