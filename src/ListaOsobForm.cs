@@ -244,6 +244,7 @@ namespace MelviRia
             DS = db.LoadData(SQL + " order by p_nazwisko,p_imie");
             DS.Tables[0].TableName = "osoby";
             DS.Tables[0].TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
+            DS.Tables[0].ColumnChanging += new DataColumnChangeEventHandler(DT_ColumnChanging);
             if (DS.Tables[0].Rows.Count == 0 && filter.Length > 0)
                 MessageBox.Show("Zapytanie nie znalazło żadnej osoby", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             osBindingSource.DataSource = DS.Tables[0];
@@ -272,6 +273,13 @@ namespace MelviRia
             if (queryMode) return;
             e.Row["p_status"] = "T";
             e.Row["dsp_lekarz"] = mode == "LEK" ? "T" : "N";
+        }
+
+        // Mono: the check box cell reads neither T nor N (it shows both unticked) and hands the row
+        // true at each click, never its TrueValue/FalseValue: a click turns N into T and T into N.
+        private void DT_ColumnChanging(object sender, DataColumnChangeEventArgs e)
+        {
+            if (e.Column.ColumnName == "dsp_lekarz" && e.ProposedValue is bool) e.ProposedValue = e.Row["dsp_lekarz"].ToString() == "T" ? "N" : "T";
         }
 
         private bool AnyHasChanges()

@@ -74,14 +74,20 @@ namespace MelviRia.Tests
                 using (var f = new ListaOsobForm())
                 {
                     f.SetDb(t.db, "", false, false, false, false, "");
-                    foreach (string s in new[] { "Nowak|T", "Kowalski|N" })
+                    f.Show();
+                    foreach (string s in new[] { "Nowak", "Kowalski" })
                     {
                         DataRow r = Persons(f).NewRow();
                         Assert.Equal("N", r["dsp_lekarz"]);
-                        r["p_nazwisko"] = s.Split('|')[0];
-                        r["dsp_lekarz"] = s.Split('|')[1];
+                        r["p_nazwisko"] = s;
                         Persons(f).Rows.Add(r);
                     }
+                    // Both ticked in the grid, saved, then Kowalski unticked: Mono's check box hands the row true at each click.
+                    var grid = (DataGridView)Get(f, "dataGridView1");
+                    grid.Rows[1].Cells["dsp_lekarz"].Value = true;
+                    grid.Rows[2].Cells["dsp_lekarz"].Value = true;
+                    Key(f, Keys.F4);
+                    grid.Rows[1].Cells["dsp_lekarz"].Value = true;
                     Key(f, Keys.F4);
                 }
                 Assert.Equal("Kowalski N T,Nowak T T", t.Scalar("select group_concat(p_nazwisko||' '||pat_val||' '||p_status) from " +
