@@ -20,6 +20,7 @@ namespace MelviRia
             string qc_id;
             bool qc;
             string msg;
+            lock (db)
             foreach (string rec_line in rec)
             {
                 r_type = rec_line.Split(new char[] { '|', '\r', '\n' });

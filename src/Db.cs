@@ -435,7 +435,7 @@ namespace MelviRia {
    sql_cmd.ExecuteNonQuery();
    sql_cmd.CommandText = "Delete from serie";
    sql_cmd.ExecuteNonQuery();
-   sql_cmd.CommandText = "Delete from wyniki";
+   sql_cmd.CommandText = "Delete from pozycje";
    sql_cmd.ExecuteNonQuery();
    sql_cmd.CommandText = "Delete from probki";
    sql_cmd.ExecuteNonQuery();

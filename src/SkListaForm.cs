@@ -608,8 +608,9 @@ namespace MelviRia {
 			}
 			if (ch_kp)
 			{
-				Commo.EndSk(ref db, loaded_sk_id);
-				Commo.PartSk(ref db, loaded_sk_id);
+				// New results (newSer) leave loaded_sk_id empty: they belong to the current order.
+				Commo.EndSk(ref db, loaded_sk_id.Length > 0 ? loaded_sk_id : cur_sk_id);
+				Commo.PartSk(ref db, loaded_sk_id.Length > 0 ? loaded_sk_id : cur_sk_id);
 			}
 			if (data_refresh)
 			{

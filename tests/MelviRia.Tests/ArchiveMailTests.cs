@@ -48,13 +48,14 @@ namespace MelviRia.Tests
                 t.db.NonQuery("insert into osoby(p_nazwisko) values('Lekarz')");
                 t.db.NonQuery("insert into osoby_at(pat_p_id,pat_at_id,pat_val) values(2,1,'T')");
                 string sk = t.db.InsertSk("1", Commo.Now(), t.db.NewNr(), "N", "", "");
+                t.db.NonQuery("insert into pozycje(ps_sk_id,ps_bad_id) select sk_id,1 from skierowania");
 
                 ArchForm f = ArchForm.GetArchFormInstance();
                 Ui.Get<TextBox>(f, "opisTextBox").Text = "Rok 2024";
                 Ui.Get<CheckBox>(f, "patCheckBox").Checked = true;
                 Ui.Inside(f, () => f.SetDb(t.db, null), "archButton", DialogResult.Yes);
 
-                Assert.Equal("0", t.Scalar("select count(*) from skierowania"));
+                Assert.Equal("0", t.Scalar("select (select count(*) from skierowania)+(select count(*) from pozycje)"));
                 Assert.Equal("Lekarz", t.Scalar("select group_concat(p_nazwisko) from osoby"));
                 string plik = t.Scalar("select arch_plik from archiwum where arch_opis='Rok 2024'");
                 Assert.True(File.Exists(Path.Combine(t.Dir, plik)));

@@ -148,9 +148,10 @@ namespace MelviRia.Tests
                 };
                 type(0, "12,5");
                 type(1, "13");
-                Key(f, "SkListaForm_KeyDown", Keys.F4);
+                // The first save of new results already offers the order's new status.
+                Assert.Contains("Przetwarzane", string.Join("\n", Dialogs.Answer(() => Key(f, "SkListaForm_KeyDown", Keys.F4), DialogResult.Yes)));
                 Assert.Equal("12,5T,13T", t.Scalar("select group_concat(wyn_liczba||wyn_status) from wyniki"));
-                Assert.Equal("N", t.Scalar("select sk_status from skierowania"));
+                Assert.Equal("P", t.Scalar("select sk_status from skierowania"));
 
                 // The profile's result too: every position has an approved result, the order is approved.
                 string ser = t.db.NewSer(Commo.Now(), t.Scalar("select prb_id from probki where prb_mat_id=2"), "1", "1");
