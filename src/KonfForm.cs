@@ -167,6 +167,7 @@ namespace MelviRia
         private bool Commit(bool data_refresh)
         {
             this.Validate();
+            atBindingSource.EndEdit(); // Mono: Validate() leaves the new row in edit, unsaved
             bool ok = true;
             if (DS.HasChanges())
             {

@@ -277,6 +277,7 @@ namespace MelviRia
                 if (ppDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
+                ppGridView.DataSource = null; // Mono: the old list position outlives the new list
                 ppBindingSource.DataSource = ppDT;
                 ppGridView.Columns["dsp_sub_pro_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
                 ppGridView.DataSource = ppBindingSource;
@@ -312,6 +313,7 @@ namespace MelviRia
                 if (ampDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
+                ampGridView.DataSource = null; // Mono: the old list position outlives the new list
                 ampBindingSource.DataSource = ampDT;
              
                 ampGridView.Columns["dsp_prot_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
@@ -346,6 +348,7 @@ namespace MelviRia
                 if (badDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
+                badGridView.DataSource = null; // Mono: the old list position outlives the new list
                 badBindingSource.DataSource = badDT;
 
                 badGridView.Columns["dsp_bad_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
@@ -844,7 +847,9 @@ namespace MelviRia
                 objs[1] = loaded_pro_id;
                 objs[2] = db.dRow.Cells["id"].Value.ToString();
                 objs[3] = db.dRow.Cells["dsp"].Value.ToString();
+                badGridView.DataSource = null; // Mono: the first row put into an empty list is not shown
                 badDT.Rows.Add(objs);
+                badGridView.DataSource = badBindingSource;
             }
             
         }

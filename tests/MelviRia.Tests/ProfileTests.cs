@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MelviRia.Tests
+{
+    public class ProfileTests
+    {
+        [Fact]
+        public void TestsOfTheChosenProfileAreShownWhenProfilesAreSwitchedAndWhenOneIsAdded()
+        {
+            using (var t = new TestDb())
+            {
+                // MOCZ has the test PH, GLIK none: switching between them, then a first test added to GLIK.
+                OrderTests.Catalogue(t);
+                t.db.NonQuery("insert into profile(pro_lp,pro_symbol,pro_nazwa,pro_typ,pro_status) values(2,'GLIK','Glikemia','PROFIL','T')");
+                ProfileForm f = ProfileForm.GetProfileFormInstance();
+                f.SetDb(t.db, "", false, false);
+                f.Show();
+                var pro = (DataGridView)f.Controls.Find("dataGridView1", true)[0];
+                var bad = (DataGridView)f.Controls.Find("badGridView", true)[0];
+                Func<int, string> open = row =>
+                {
+                    pro.CurrentCell = pro.Rows[row].Cells["pro_symbol"];
+                    string s = "";
+                    foreach (DataGridViewRow r in bad.Rows) if (!r.IsNewRow) s += r.Cells["dsp_bad_symbol"].Value + ";";
+                    return s;
+                };
+                Assert.Equal("PH;", open(0));
+                Assert.Equal("", open(1));
+                OrderTests.Pick(() => ((Button)f.Controls.Find("badButton", true)[0]).PerformClick(), "1");
+                Assert.Equal("WBC;", open(1));
+                OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F4);
+                Assert.Equal("PH;", open(0));
+                Assert.Equal("WBC;", open(1));
+                f.Close();
+            }
+        }
+    }
+}
