@@ -28,6 +28,7 @@ namespace MelviRia
         private DataSet current_DS;
         private bool queryMode = false;
         private string filter = "";
+        private List<string> qvals = new List<string>();
         private string poziom = "";
         private string loaded_at_id = "";
         private string m_caption = "Atrybuty";
@@ -118,6 +119,7 @@ namespace MelviRia
                 q += " and at_poziom= @v_poziom";
             }
             if (filter.Length > 1) q += " and " + filter;
+            for (int i = 0; i < qvals.Count; i++) db.AddParam("@q" + i, qvals[i]);
             q += " order by at_symbol";
             DS = db.LoadData(q);
             DT = DS.Tables[0];
@@ -143,6 +145,7 @@ namespace MelviRia
             db.ClrParams();
             db.AddParam("@v_at_id", loaded_at_id);
             if (filter.Length > 1) q += " and " + filter;
+            for (int i = 0; i < qvals.Count; i++) db.AddParam("@q" + i, qvals[i]);
             valDS = db.LoadData(q);
             dsets[1] = valDS;
             valDT = valDS.Tables[0];
@@ -249,6 +252,7 @@ namespace MelviRia
             if (!queryMode) if (!CanContinue(true)) return;
             DataTable dt = current_DS.Tables[0];
             filter = "";
+            qvals.Clear();
             string gridName = current_grid.Name;
             if (queryMode)
             {
@@ -260,7 +264,8 @@ namespace MelviRia
                     if (current_grid.Rows[0].Cells[cName].Value == null) continue;
                     string filtr = current_grid.Rows[0].Cells[cName].Value.ToString();
                     if (filtr.Length == 0) continue;
-                    filtr = " " + cName + " like '" + filtr.Replace("'", "''") + "' ";
+                    qvals.Add(filtr);
+                    filtr = " " + cName + " like @q" + (qvals.Count - 1) + " ";
                     if (filter.Length == 0) filter = filtr; else filter += " and " + filtr;
                 }
             }

@@ -67,13 +67,14 @@ namespace MelviRia
         private void InitializeComponent()
         {
             dbNavigator = new BindingNavigator(true);
+            dbNavigator.CountItemFormat = "z {0}";
             AddButton = dbNavigator.AddNewItem;
             bindingNavigatorDeleteItem = dbNavigator.DeleteItem;
-            entQueryButton = new ToolStripButton("F11 - Tryb zapytań", null, (s, e) => EnterQuery());
-            commitButton = new ToolStripButton("F4 - Zapamiętaj zmiany", null, (s, e) => Commit(true));
+            entQueryButton = new ToolStripButton("F11 - Tryb zapytań", null, new EventHandler(this.entQueryButton_Click));
+            commitButton = new ToolStripButton("F4 - Zapamiętaj zmiany", null, new EventHandler(this.commitButton_Click));
             dbNavigator.Items.AddRange(new ToolStripItem[] { new ToolStripSeparator(), entQueryButton,
-                new ToolStripButton("F12 - Wykonaj zapytanie", null, (s, e) => ExecuteQuery()),
-                new ToolStripSeparator(), commitButton, new ToolStripButton("Esc - Wyjdź", null, (s, e) => Close()) });
+                new ToolStripButton("F12 - Wykonaj zapytanie", null, new EventHandler(this.exeQueryButton_Click)),
+                new ToolStripSeparator(), commitButton, new ToolStripButton("Esc - Wyjdź", null, new EventHandler(this.exitButton_Click)) });
             StatusStrip statusStrip1 = new StatusStrip();
             statusLabel = new ToolStripStatusLabel();
             statusStrip1.Items.Add(statusLabel);
@@ -104,10 +105,8 @@ namespace MelviRia
                 Col(new DataGridViewTextBoxColumn(), "mw_bad_id", ""), Col(new DataGridViewTextBoxColumn { Width = 35 }, "mw_lp", "L.p."),
                 Col(new DataGridViewTextBoxColumn(), "mw_val", "Podpowiedź wyniku"));
             dataGridView1.Columns["bad_nazwa"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            dataGridView1.CellDoubleClick += (s, e) => Pick(dataGridView1, e, "dsp_mat_symbol", "bad_mat_id", "Wybór materiału",
-                "select mat_id id,mat_symbol dsp,mat_nazwa nazwa from materialy where mat_status='T' order by mat_symbol");
-            amGridView.CellDoubleClick += (s, e) => Pick(amGridView, e, "dsp_prot_symbol", "am_prot_id", "Wybór protokołu komunikacyjnego",
-                "select prot_id id,prot_symbol dsp from protokoly");
+            dataGridView1.CellDoubleClick += new DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
+            amGridView.CellDoubleClick += new DataGridViewCellEventHandler(this.amGridView_CellDoubleClick);
 
             Controls.Add(dbNavigator);
             Controls.Add(statusStrip1);
@@ -115,9 +114,65 @@ namespace MelviRia
             KeyPreview = true;
             WindowState = FormWindowState.Maximized;
             Text = "Katalog badań";
-            KeyDown += BadForm_KeyDown;
-            FormClosing += BadForm_FormClosing;
-            FormClosed += (s, e) => m_BadForm = null;
+            KeyDown += new KeyEventHandler(this.BadForm_KeyDown);
+            FormClosing += new FormClosingEventHandler(this.BadForm_FormClosing);
+            FormClosed += new FormClosedEventHandler(this.BadForm_FormClosed);
+        }
+
+        private void entQueryButton_Click(object sender, EventArgs e)
+        {
+            EnterQuery();
+        }
+
+        private void commitButton_Click(object sender, EventArgs e)
+        {
+            Commit(true);
+        }
+
+        private void exeQueryButton_Click(object sender, EventArgs e)
+        {
+            ExecuteQuery();
+        }
+
+        private void exitButton_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            Pick(dataGridView1, e, "dsp_mat_symbol", "bad_mat_id", "Wybór materiału",
+                "select mat_id id,mat_symbol dsp,mat_nazwa nazwa from materialy where mat_status='T' order by mat_symbol");
+        }
+
+        private void amGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            Pick(amGridView, e, "dsp_prot_symbol", "am_prot_id", "Wybór protokołu komunikacyjnego",
+                "select prot_id id,prot_symbol dsp from protokoly");
+        }
+
+        private void BadForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            m_BadForm = null;
+        }
+
+        private void grid_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            if (!Commo.CheckLp(e, (DataGridView)sender)) e.Cancel = true;
+        }
+
+        private void grid_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+        }
+
+        private void bad_CurrentChanged(object sender, EventArgs e)
+        {
+            SetBad(Cur(0, "bad_id"));
+        }
+
+        private void uni_CurrentChanged(object sender, EventArgs e)
+        {
+            SetUni(Cur(1, "uni_id"));
         }
 
         private static SplitContainer Split(Control parent, Orientation o, int w, int h, int dist)
@@ -133,9 +188,9 @@ namespace MelviRia
             DataGridView g = new DataGridView { Name = name, Dock = DockStyle.Fill, AutoGenerateColumns = false,
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize };
             g.Columns.AddRange(cols);
-            g.Enter += grid_Enter;
-            g.CellValidating += (s, e) => { if (!Commo.CheckLp(e, g)) e.Cancel = true; };
-            g.DataError += (s, e) => { };
+            g.Enter += new EventHandler(this.grid_Enter);
+            g.CellValidating += new DataGridViewCellValidatingEventHandler(this.grid_CellValidating);
+            g.DataError += new DataGridViewDataErrorEventHandler(this.grid_DataError);
             parent.Controls.Add(g);
             grids.Add(g);
             return g;
@@ -196,10 +251,10 @@ namespace MelviRia
             if (grids[i] == current_grid) dbNavigator.BindingSource = sources[i];
             // Wiersze podrzędne tylko dla zapisanego badania / jednostki
             if (i > 0) grids[i].Enabled = (i == 2 ? loaded_uni_id : loaded_bad_id).Length > 0;
-            t.TableNewRow += DT_TableNewRow;
+            t.TableNewRow += new DataTableNewRowEventHandler(this.DT_TableNewRow);
             // Wiersze zależne idą za bieżącym badaniem i bieżącą jednostką
-            if (i == 0) { sources[0].CurrentChanged += (s, e) => SetBad(Cur(0, "bad_id")); SetBad(Cur(0, "bad_id")); }
-            if (i == 1) { sources[1].CurrentChanged += (s, e) => SetUni(Cur(1, "uni_id")); SetUni(Cur(1, "uni_id")); }
+            if (i == 0) { sources[0].CurrentChanged += new EventHandler(this.bad_CurrentChanged); SetBad(Cur(0, "bad_id")); }
+            if (i == 1) { sources[1].CurrentChanged += new EventHandler(this.uni_CurrentChanged); SetUni(Cur(1, "uni_id")); }
         }
 
         private void DT_TableNewRow(object sender, DataTableNewRowEventArgs e)

@@ -27,6 +27,7 @@ namespace MelviRia
         private DataSet current_DS;
         private bool queryMode = false;
         private string filter = "";
+        private List<string> qvals = new List<string>();
         private bool read_only = false;
         private string loaded_masz_id = "";
         // Urządzenie, którego ustawienia są wczytane; przy zmianie wiersza zapis idzie jeszcze do niego.
@@ -112,6 +113,7 @@ namespace MelviRia
             string q = "select masz_id,masz_nazwa,masz_prot_id,prot_symbol dsp_prot_symbol,masz_status " +
                 "from maszyny left outer join protokoly on masz_prot_id=prot_id where masz_id is not null";
             if (filter.Length > 1) q += " and " + filter;
+            for (int i = 0; i < qvals.Count; i++) db.AddParam("@q" + i, qvals[i]);
             q += " order by masz_nazwa";
             DS = db.LoadData(q);
             DT = DS.Tables[0];
@@ -299,6 +301,7 @@ namespace MelviRia
             if (!queryMode) if (!CanContinue(true)) return;
             DataTable dt = current_DS.Tables[0];
             filter = "";
+            qvals.Clear();
             string gridName = current_grid.Name;
             if (queryMode)
             {
@@ -310,7 +313,8 @@ namespace MelviRia
                     if (current_grid.Rows[0].Cells[cName].Value == null) continue;
                     string filtr = current_grid.Rows[0].Cells[cName].Value.ToString();
                     if (filtr.Length == 0) continue;
-                    filtr = " " + cName + " like '" + filtr.Replace("'", "''") + "' ";
+                    qvals.Add(filtr);
+                    filtr = " " + cName + " like @q" + (qvals.Count - 1) + " ";
                     if (filter.Length == 0) filter = filtr; else filter += " and " + filtr;
                 }
             }

@@ -36,15 +36,16 @@ namespace MelviRia
         private string m_caption = "";
         private bool queryMode = false;
         private string filter = "";
+        private List<SQLiteParameter> filter_pars = new List<SQLiteParameter>();
         private bool read_only = false;
 
         private void InitializeComponent()
         {
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.dbNavigator = new System.Windows.Forms.BindingNavigator(true);
-            this.exeQueryButton = new System.Windows.Forms.ToolStripButton("F12 - Wykonaj", null, this.exeQueryButton_Click);
-            this.entQueryButton = new System.Windows.Forms.ToolStripButton("F11 - Zapytanie", null, this.entQueryButton_Click);
-            this.commitButton = new System.Windows.Forms.ToolStripButton("F4 - Zapisz", null, this.commitButton_Click);
+            this.exeQueryButton = new System.Windows.Forms.ToolStripButton("F12 - Wykonaj zapytanie", null, this.exeQueryButton_Click);
+            this.entQueryButton = new System.Windows.Forms.ToolStripButton("F11 - Tryb zapytań", null, this.entQueryButton_Click);
+            this.commitButton = new System.Windows.Forms.ToolStripButton("F4 - Zapamiętaj zmiany", null, this.commitButton_Click);
             this.exitButton = new System.Windows.Forms.ToolStripButton("Esc - Wyjdź", null, this.exitButton_Click);
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
@@ -246,6 +247,8 @@ namespace MelviRia
             // Outside query mode F12 reloads, so unsaved edits are confirmed first.
             if (!queryMode) if (!CanContinue(true)) return;
             filter = "";
+            foreach (SQLiteParameter p in filter_pars) pars.Remove(p);
+            filter_pars.Clear();
             if (queryMode)
             {
                 this.Validate();
@@ -259,13 +262,15 @@ namespace MelviRia
                         string filtr = dataGridView1.Rows[0].Cells[cName].Value.ToString();
                         if (filtr.Length > 0)
                         {
-                            filtr = " " + cName + " like '" + filtr.Replace("'", "''") + "' ";
+                            filter_pars.Add(new SQLiteParameter("@f" + i, filtr));
+                            filtr = " " + cName + " like @f" + i + " ";
                             if (filter.Length == 0) filter = filtr;
                             else filter += " and " + filtr;
                         }
                     }
                 }
             }
+            pars.AddRange(filter_pars);
             EndQuery();
             LoadData();
         }

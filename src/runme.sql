@@ -1,5 +1,6 @@
 /* MelviRia lab.db schema, derived from the SQL in src/*.cs.
-   Run at every start by MainForm_Load (Db.RunScript), so every statement is harmless when repeated.
+   Run by MainForm_Load (Db.RunScript) when it lies in the working folder, which then deletes it.
+   The build copies it there again, so every statement is harmless when repeated.
    Rules for Db.RunScript: every statement ends with a semicolon at the end of a line,
    no semicolon inside a statement or a comment, no double-dash comments, ASCII only
    (Polish letters in seed text are UTF-8 byte literals: CAST(X'..' AS TEXT)).

@@ -47,8 +47,8 @@ namespace MelviRia.Tests
                 t.db.NonQuery("insert into maszyny(masz_nazwa,masz_prot_id,masz_status) values('KX-21',1,'T')");
                 t.db.NonQuery("insert into osoby(p_nazwisko,p_imie,p_status) values('Nowak','Anna','T')");
                 // The patient's order with sample 777 taken today: the analyser's series of 777 joins it.
-                t.db.NonQuery("insert into skierowania(sk_data,sk_status,sk_p_id,sk_nr) values('" + Commo.Now() + "','N',1,777)");
-                t.db.NonQuery("insert into probki(prb_sk_id,prb_sid,prb_status,prb_data,prb_mat_id) values(1,'777','N','" + Commo.Now() + "',1)");
+                TestDb.Sql(t.db, "insert into skierowania(sk_data,sk_status,sk_p_id,sk_nr) values(?,'N',1,777)", Commo.Now());
+                TestDb.Sql(t.db, "insert into probki(prb_sk_id,prb_sid,prb_status,prb_data,prb_mat_id) values(1,'777','N',?,1)", Commo.Now());
 
                 // Opened before anything came: under Mono the results grid is entered while still unbound.
                 var f = new WynMaszForm();

@@ -99,7 +99,7 @@ namespace MelviRia.Tests
 
         private static void Konfig(TestDb t, string symbol, string value)
         {
-            t.db.NonQuery("update konfig set ko_wartosc='" + value + "' where ko_symbol='" + symbol + "'");
+            TestDb.Sql(t.db, "update konfig set ko_wartosc=? where ko_symbol=?", value, symbol);
         }
 
         [Fact]
@@ -110,7 +110,7 @@ namespace MelviRia.Tests
                 t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(1,'WBC','Leukocyty','T')");
                 t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(2,'HGB','Hemoglobina','T')");
                 string sk = t.db.InsertSk("", Commo.Now(), t.db.NewNr(), "T", "", "");
-                t.db.NonQuery("insert into probki(prb_sk_id,prb_sid) values(" + sk + ",'1')");
+                TestDb.Sql(t.db, "insert into probki(prb_sk_id,prb_sid) values(?,'1')", sk);
                 t.db.NonQuery("insert into serie(ser_prb_id) values(1)");
                 t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values(1,1,'7,2','G/l','T')");
                 t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values(1,2,'13,5','g/dl','N')");

@@ -30,7 +30,7 @@ namespace MelviRia.Tests
                     ctx.Response.OutputStream.Write(b, 0, b.Length);
                     ctx.Response.Close();
                 }, null);
-                t.db.NonQuery("insert into konfig(ko_symbol,ko_wartosc) values('UPGRADE_SERVER','" + server + "')");
+                TestDb.Sql(t.db, "insert into konfig(ko_symbol,ko_wartosc) values('UPGRADE_SERVER',?)", server);
 
                 var f = new UpdateForm();
                 f.SetDb(t.db, null);

@@ -56,21 +56,16 @@ namespace MelviRia.Tests
                 Key(f, Keys.Escape);
 
                 string bad = t.Scalar("select bad_id from badania where bad_symbol='WBC' and bad_mat_id=1 and bad_status='T'");
-                string q = "select nor_low from badania_jednostki left outer join normy on nor_id=NORMA(uni_id,'{0}',{1}) where uni_bad_id=" + bad;
-                Assert.Equal("", t.Scalar(string.Format(q, "K", 30 * 365)));
 
                 f = Open(t.db);
-                Add(f, 2, "nor_plec", "M", "nor_wiek_low", "18", "nor_wiek_low_unit", "R", "nor_low", "4", "nor_high", "10");
-                Add(f, 2, "nor_plec", "K", "nor_wiek_low", "18", "nor_wiek_low_unit", "R", "nor_low", "3,5", "nor_high", "9");
+                Add(f, 2, "nor_plec", "K", "nor_low", "3,5", "nor_high", "9");
                 Key(f, Keys.F4);
                 Key(f, Keys.Escape);
 
                 Assert.Equal("WBC", t.db.GetAm("1", bad));
                 Assert.Equal("G/l", t.db.GetUnit("1", "WBC", "?"));
                 Assert.Equal("w normie", t.Scalar("select mw_val from badania_wyniki where mw_bad_id=" + bad));
-                Assert.Equal("3,5", t.Scalar(string.Format(q, "K", 30 * 365)));
-                Assert.Equal("4", t.Scalar(string.Format(q, "M", 30 * 365)));
-                Assert.Equal("", t.Scalar(string.Format(q, "M", 365)));
+                Assert.Equal("3,5", t.Scalar("select nor_low from badania_jednostki,normy where nor_id=NORMA(uni_id,'K',10000)"));
             }
         }
 

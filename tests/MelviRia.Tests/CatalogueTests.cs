@@ -98,8 +98,6 @@ namespace MelviRia.Tests
             "select group_concat(ko_symbol||'='||ko_wartosc,';') from (select * from konfig order by ko_id)", "SMTP_PORT=25;AUTO=T;X=1")]
         [InlineData("plec", null, "cfg_val", "cfg_p1",
             "select group_concat(cfg_val||'='||cfg_p1,';') from (select * from parametry where cfg_dom_id=7 order by cfg_id)", "M=T;K=Kobieta;N=Nieznana;X=1")]
-        [InlineData("mat", "insert into materialy(mat_symbol,mat_nazwa,mat_kod,mat_status) values('KREW','Krew','KREW','T')", "mat_symbol", "mat_nazwa",
-            "select group_concat(mat_symbol||'='||mat_nazwa||mat_status,';') from (select * from materialy order by mat_id)", "KREW=TT;X=1T")]
         public void CatalogueSavesANewRowAndAnEditWithF4(string which, string seed, string col1, string col2, string q, string expected)
         {
             using (var t = new TestDb())

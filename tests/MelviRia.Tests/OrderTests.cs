@@ -66,9 +66,9 @@ namespace MelviRia.Tests
             t.db.NonQuery("insert into badania_protokoly(am_prot_id,am_bad_id,am_val) values(1,1,'WBC')");
             t.db.NonQuery("insert into badania_protokoly(am_prot_id,am_bad_id,am_val) values(1,2,'HGB')");
             string sk = t.db.InsertSk("", Commo.Now(), t.db.NewNr(), "N", "", "");
-            t.db.NonQuery("insert into zlecone(zl_sk_id,zl_bad_id) values(" + sk + ",1)");
-            t.db.NonQuery("insert into zlecone(zl_sk_id,zl_bad_id) values(" + sk + ",2)");
-            t.db.NonQuery("insert into zlecone(zl_sk_id,zl_pro_id) values(" + sk + ",1)");
+            TestDb.Sql(t.db, "insert into zlecone(zl_sk_id,zl_bad_id) values(?,1)", sk);
+            TestDb.Sql(t.db, "insert into zlecone(zl_sk_id,zl_bad_id) values(?,2)", sk);
+            TestDb.Sql(t.db, "insert into zlecone(zl_sk_id,zl_pro_id) values(?,1)", sk);
             t.db.Pozycje(sk);
             return sk;
         }
@@ -154,7 +154,7 @@ namespace MelviRia.Tests
 
                 // The profile's result too: every position has an approved result, the order is approved.
                 string ser = t.db.NewSer(Commo.Now(), t.Scalar("select prb_id from probki where prb_mat_id=2"), "1", "1");
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(" + ser + ",3,'6','T')");
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(?,3,'6','T')", ser);
                 type(1, "14");
                 var seen = Dialogs.Answer(() => Key(f, "SkListaForm_KeyDown", Keys.F4), DialogResult.Yes);
                 Assert.Contains("Zatwierdzić całość zlecenia?", string.Join("\n", seen));
@@ -171,9 +171,9 @@ namespace MelviRia.Tests
                 string sk = Order(t);
                 string ser = t.db.NewSer(Commo.Now(), t.Scalar("select prb_id from probki where prb_mat_id=1"), "1", "");
                 const string hist = "'ZEDGRAPH|TITLE=WBC|MAXX=256|10;20|50;100|100;30'";
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values(" + ser + ",1,'12,5','G/l','N')");
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_typ,wyn_status) values(" + ser + ",1," + hist + ",'N')");
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_typ,wyn_status) values(" + ser + ",2," + hist + ",'N')");
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values(?,1,'12,5','G/l','N')", ser);
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_typ,wyn_status) values(?,1," + hist + ",'N')", ser);
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_typ,wyn_status) values(?,2," + hist + ",'N')", ser);
                 // The histograms of the printed results are saved as IMP<wyn_id>.PNG in the temp folder.
                 Func<int, bool> image = id => Directory.GetFiles(Path.GetTempPath(), "*IMP" + id + ".PNG").Length > 0;
                 foreach (int id in new[] { 2, 3 })
@@ -200,17 +200,17 @@ namespace MelviRia.Tests
                 Func<string> ask = () => (t.db.Ask2PartSk(sk) ? "P" : "-") + (t.db.Ask2EndSk(sk) ? "T" : "-");
                 Assert.Equal("--", ask());
                 string krew = t.db.NewSer(Commo.Now(), t.Scalar("select prb_id from probki where prb_mat_id=1"), "1", "");
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(" + krew + ",1,'5','N')");
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(?,1,'5','N')", krew);
                 Assert.Equal("--", ask());
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(" + krew + ",2,'13','T')");
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(?,2,'13','T')", krew);
                 Assert.Equal("P-", ask());
                 t.db.NonQuery("update wyniki set wyn_status='T'");
                 Assert.Equal("P-", ask());
                 // The profile's position needs a result of a series of that profile.
                 string mocz = t.db.NewSer(Commo.Now(), t.Scalar("select prb_id from probki where prb_mat_id=2"), "1", "");
-                t.db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(" + mocz + ",3,'6','T')");
+                TestDb.Sql(t.db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_status) values(?,3,'6','T')", mocz);
                 Assert.Equal("P-", ask());
-                t.db.NonQuery("update serie set ser_pro_id=1 where ser_id=" + mocz);
+                TestDb.Sql(t.db, "update serie set ser_pro_id=1 where ser_id=?", mocz);
                 Assert.Equal("PT", ask());
                 t.db.PartialSk(sk);
                 Assert.Equal("-T", ask());

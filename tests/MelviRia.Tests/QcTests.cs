@@ -18,11 +18,11 @@ namespace MelviRia.Tests
         static void Wynik(Db db, string qc_id, int days, string val)
         {
             string d = DateTime.Today.AddDays(days).AddHours(9).ToString(Commo.def_dat_frm);
-            db.NonQuery("insert into skierowania(sk_nr,sk_data,sk_status,sk_time) values('QC1','" + d + "','Q','" + d + "')");
-            db.NonQuery("insert into kontrolki_skierowania(qcsk_sk_id,qcsk_qc_id) values((select max(sk_id) from skierowania)," + qc_id + ")");
-            db.NonQuery("insert into probki(prb_sk_id,prb_status,prb_sid,prb_data) values((select max(sk_id) from skierowania),'N','QC1','" + d + "')");
-            db.NonQuery("insert into serie(ser_data,ser_prb_id,ser_masz_id,ser_status) values('" + d + "',(select max(prb_id) from probki),1,'Q')");
-            db.NonQuery("insert into wyniki(wyn_ser_id,wyn_am,wyn_bad_id,wyn_liczba,wyn_unit,wyn_data,wyn_status) values((select max(ser_id) from serie),'HGB',1,'" + val + "','g/dl','" + d + "','T')");
+            TestDb.Sql(db, "insert into skierowania(sk_nr,sk_data,sk_status,sk_time) values('QC1',?,'Q',?)", d, d);
+            TestDb.Sql(db, "insert into kontrolki_skierowania(qcsk_sk_id,qcsk_qc_id) values((select max(sk_id) from skierowania),?)", qc_id);
+            TestDb.Sql(db, "insert into probki(prb_sk_id,prb_status,prb_sid,prb_data) values((select max(sk_id) from skierowania),'N','QC1',?)", d);
+            TestDb.Sql(db, "insert into serie(ser_data,ser_prb_id,ser_masz_id,ser_status) values(?,(select max(prb_id) from probki),1,'Q')", d);
+            TestDb.Sql(db, "insert into wyniki(wyn_ser_id,wyn_am,wyn_bad_id,wyn_liczba,wyn_unit,wyn_data,wyn_status) values((select max(ser_id) from serie),'HGB',1,?,'g/dl',?,'T')", val, d);
         }
 
         static readonly string[] Hgb = { "14,2", "13,8", "14,5", "13,6", "14,1", "14,9", "13,3", "14", "14,4", "15,1" };

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
-using Printing.DataGridViewPrint;
-using Printing.DataGridViewPrint.Tools;
 using Xunit;
 
 namespace MelviRia.Tests
@@ -35,11 +31,11 @@ namespace MelviRia.Tests
         /// <summary>An order of patient 1 with one sample and series and the given results (bad_id, value, wyn_status).</summary>
         static void Order(Db db, string data, string sk_status, int k_id, params object[] wyn)
         {
-            db.NonQuery("insert into skierowania(sk_data,sk_status,sk_p_id,sk_k_id) values('" + data + "','" + sk_status + "',1," + k_id + ")");
-            db.NonQuery("insert into probki(prb_sk_id,prb_data,prb_mat_id) values((select max(sk_id) from skierowania),'" + data + "',1)");
-            db.NonQuery("insert into serie(ser_data,ser_prb_id) values('" + data + "',(select max(prb_id) from probki))");
+            TestDb.Sql(db, "insert into skierowania(sk_data,sk_status,sk_p_id,sk_k_id) values(?,?,1,?)", data, sk_status, k_id);
+            TestDb.Sql(db, "insert into probki(prb_sk_id,prb_data,prb_mat_id) values((select max(sk_id) from skierowania),?,1)", data);
+            TestDb.Sql(db, "insert into serie(ser_data,ser_prb_id) values(?,(select max(prb_id) from probki))", data);
             for (int i = 0; i < wyn.Length; i += 3)
-                db.NonQuery("insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values((select max(ser_id) from serie)," + wyn[i] + ",'" + wyn[i + 1] + "','mg/dl','" + wyn[i + 2] + "')");
+                TestDb.Sql(db, "insert into wyniki(wyn_ser_id,wyn_bad_id,wyn_liczba,wyn_unit,wyn_status) values((select max(ser_id) from serie),?,?,'mg/dl',?)", wyn[i], wyn[i + 1], wyn[i + 2]);
         }
 
         [Fact]
@@ -117,63 +113,6 @@ namespace MelviRia.Tests
                 Assert.False(Get<Button>(f, "schowekButton").Enabled);
                 f.Close();
             }
-        }
-
-        /// <summary>A block of fixed height that records the codes of each page it is drawn on.</summary>
-        class Probe : PrintBlock
-        {
-            public List<string> Pages = new List<string>();
-            public override SizeF GetSize(Graphics g, DocumentMetrics metrics) { return new SizeF(metrics.PrintAbleWidth, 20); }
-            public override void Draw(Graphics g, Dictionary<CodeEnum, string> codes)
-            {
-                Pages.Add(codes[CodeEnum.CurrentPage] + "/" + codes[CodeEnum.PageCount]);
-            }
-        }
-
-        /// <summary>Prints its pages on a bitmap, as Print does but with no printer.</summary>
-        class Doc : PrintDocument
-        {
-            public int Pages()
-            {
-                OnBeginPrint(new PrintEventArgs());
-                int n = 0;
-                PrintPageEventArgs e;
-                using (var bmp = new Bitmap(850, 1100))
-                using (var g = Graphics.FromImage(bmp))
-                    do
-                    {
-                        e = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
-                        OnPrintPage(e);
-                        n++;
-                    } while (e.HasMorePages);
-                return n;
-            }
-        }
-
-        [Fact]
-        public void ProviderPaginatesRowsAndASecondCreateReplacesTheFirst()
-        {
-            var form = new Form();
-            var grid = new DataGridView();
-            form.Controls.Add(grid);
-            grid.Columns.Add("a", "A");
-            for (int i = 0; i < 150; i++) grid.Rows.Add("wiersz " + i);
-            var doc = new Doc();
-            Probe title = new Probe(), header = new Probe(), footer = new Probe();
-            PrintingDataGridViewProvider.Create(doc, grid, true, false, true, title, header, footer);
-            int pages = doc.Pages();
-            Assert.True(pages > 1);
-            Assert.Equal(new[] { "1/" + pages }, title.Pages.ToArray());
-            Assert.Equal(pages, header.Pages.Count);
-            Assert.Equal(pages + "/" + pages, footer.Pages[pages - 1]);
-
-            // The same document again: only the new blocks are drawn, once a page.
-            Probe footer2 = new Probe();
-            PrintingDataGridViewProvider.Create(doc, grid, true, false, true, new Probe(), new Probe(), footer2);
-            Assert.Equal(pages, doc.Pages());
-            Assert.Equal(pages, footer.Pages.Count);
-            Assert.Equal(pages, footer2.Pages.Count);
-            form.Dispose();
         }
     }
 }

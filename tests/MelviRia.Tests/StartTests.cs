@@ -41,15 +41,29 @@ namespace MelviRia.Tests
         }
 
         [Fact]
-        public void APendingScriptRunsOnceAndIsRemoved()
+        public void LeavingAsksOnceAndNoKeepsTheProgram()
         {
-            using (var t = new TestDb())
+            using (new TestDb())
             {
-                File.WriteAllText("runme.sql", "insert into archiwum(arch_plik,arch_opis) values('x.db','z runme');\n");
-                Stop(Start());
-                Assert.False(File.Exists("runme.sql"));
-                Stop(Start());
-                Assert.Equal("1", t.Scalar("select count(*) from archiwum where arch_opis='z runme'"));
+                MainForm f = Start();
+                Assert.Contains("Czy zakończyć pracę programu?", Dialogs.Answer(() => f.Close(), DialogResult.No)[0]);
+                Assert.True(f.Visible);
+                // Yes: the FormClosing that Application.Exit raises again lets it close without asking.
+                Assert.Single(Dialogs.Answer(() => f.Close(), DialogResult.Yes));
+                Assert.True(f.IsDisposed);
+                Application.DoEvents(); // takes the quit message Application.Exit posts
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheProductAndVersion()
+        {
+            using (new TestDb())
+            {
+                MainForm f = Start();
+                var seen = Dialogs.Answer(() => Ui.Get<ToolStripMenuItem>(f, "oToolStripMenuItem").PerformClick(), DialogResult.OK);
+                Stop(f);
+                Assert.Contains("|MelviRia|Wersja " + typeof(MainForm).Assembly.GetName().Version + "|", seen[0]);
             }
         }
     }

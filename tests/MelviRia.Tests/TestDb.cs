@@ -28,6 +28,13 @@ namespace MelviRia.Tests
 
         public string Scalar(string sql) { return db.SelectString(sql); }
 
+        // Set-up SQL whose ? take the given values in turn (db.AddParam, as the program gives them).
+        public static void Sql(Db db, string sql, params object[] v)
+        {
+            foreach (object o in v) db.AddParam(o.ToString());
+            db.SelectString(sql);
+        }
+
         public void Dispose()
         {
             db.ConClose();

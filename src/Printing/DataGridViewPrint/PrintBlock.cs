@@ -13,12 +13,11 @@ namespace Printing.DataGridViewPrint
     }
 
     /// <summary>
-    /// The size of the page that is printed on, less the margins.
+    /// The width of the page that is printed on, less the margins.
     /// </summary>
     public class DocumentMetrics
     {
         public float PrintAbleWidth;
-        public float PrintAbleHeight;
     }
 
     /// <summary>

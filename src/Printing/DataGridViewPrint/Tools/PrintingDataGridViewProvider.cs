@@ -123,7 +123,7 @@ namespace Printing.DataGridViewPrint.Tools
             Graphics g = e.Graphics;
             RectangleF area = e.MarginBounds;
             if (page == 0)
-                Layout(g, area, new DocumentMetrics { PrintAbleWidth = area.Width, PrintAbleHeight = area.Height });
+                Layout(g, area, new DocumentMetrics { PrintAbleWidth = area.Width });
             Dictionary<CodeEnum, string> codes = new Dictionary<CodeEnum, string>();
             codes[CodeEnum.CurrentPage] = pageNumbers ? (page + 1).ToString() : "";
             codes[CodeEnum.PageCount] = pageNumbers ? pageStarts.Count.ToString() : "";
