@@ -245,6 +245,7 @@ namespace MelviRia
 		        //zwrócony wiersz
 		        if (db.dRow != null)
 		        {
+		        if (badGridView.CurrentRow.Index >= badBindingSource.Count) badBindingSource.AddNew(); // Mono: wiersz "*" bywa bez wiersza danych
 		        badGridView.CurrentRow.Cells["qcbad_bad_id"].Value = db.dRow.Cells["id"].Value.ToString();
 		        badGridView.CurrentRow.Cells["dsp_bad_symbol"].Value = db.dRow.Cells["dsp"].Value.ToString();
 		        badGridView.CurrentRow.Cells["qcbad_unit"].Value = db.dRow.Cells["jednostka"].Value.ToString();
@@ -341,6 +342,7 @@ namespace MelviRia
 
         private void dataTextBox_Validating(object sender, CancelEventArgs e)
         {
+            if (!dataTextBox.Visible) return; // Mono: Close waliduje wszystkie pola formy, także ukryte
             string data = Commo.ReFormatDateTime(dataTextBox.Text);
             if (data.Length > 0)
             {
@@ -452,6 +454,7 @@ namespace MelviRia
         private bool Commit(bool data_refresh)
         {
             this.Validate();
+            badBindingSource.EndEdit(); // Mono: Validate() zostawia wiersz badania w edycji, niezapisany
             bool retv = true;
 
         
@@ -511,6 +514,8 @@ namespace MelviRia
                     // The assignment keeps the result of the last data set that had changes, so an
                     // earlier failure can be hidden by a later success. A failed save rolls back
                     // the in-memory edits of that set, so the user loses them.
+                    // Mono: pierwsze wejście w "*" dodaje dwa wiersze, pusty nietknięty nie idzie do bazy
+                    if (DS == this.badDS) foreach (DataRow r in badDT.Select("qcbad_bad_id is null and qcbad_sd is null and qcbad_nom is null and qcbad_gdb is null")) r.Delete();
                     if ((retv = db.DoCommit(DS)))
                         DS.AcceptChanges();
                     else

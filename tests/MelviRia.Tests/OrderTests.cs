@@ -30,14 +30,14 @@ namespace MelviRia.Tests
                 }
         }
 
-        private static void Key(Form f, string handler, Keys k)
+        internal static void Key(Form f, string handler, Keys k)
         {
             f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(k) });
             Application.DoEvents();
         }
 
         // Chooses, with Enter, the row whose first cell is id in the ListForm picker that action opens.
-        private static void Pick(Action action, string id)
+        internal static void Pick(Action action, string id)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>

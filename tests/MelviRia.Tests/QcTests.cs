@@ -70,6 +70,58 @@ namespace MelviRia.Tests
             }
         }
 
+        // A mouse click on a grid cell, as the user gives it.
+        static void Click(DataGridView g, string column, int row)
+        {
+            var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
+            g.Focus();
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(DataGridView).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + 5, r.Y + 5, 0) });
+            Application.DoEvents();
+        }
+
+        // Katalogi -> Kontrolki: two tests picked with a double click on the new row "*", saved with F4, shown on reopening.
+        [Fact]
+        public void KontrolkiStoreTheTestsPickedForAControl()
+        {
+            using (var t = new TestDb())
+            {
+                t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(1,'WBC','Leukocyty','T')");
+                t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(2,'HGB','Hemoglobina','T')");
+                t.db.NonQuery("insert into badania_jednostki(uni_bad_id,uni_jednostka) values(1,'G/l')");
+                t.db.NonQuery("insert into badania_jednostki(uni_bad_id,uni_jednostka) values(2,'g/dl')");
+                t.db.NonQuery("insert into kontrolki(qc_symbol,qc_nazwa,qc_status) values('QC1','Kontrola normalna','T')");
+                Func<QcKatForm> open = () =>
+                {
+                    var k = new QcKatForm();
+                    k.SetDb(t.db);
+                    k.Show();
+                    Click(F<DataGridView>(k, "dataGridView1"), "qc_nazwa", 0);
+                    return k;
+                };
+                using (var f = open())
+                {
+                    var g = F<DataGridView>(f, "badGridView");
+                    foreach (string id in new[] { "1", "2" })
+                    {
+                        int row = g.NewRowIndex;
+                        Click(g, "dsp_bad_symbol", row);
+                        Click(g, "dsp_bad_symbol", row);
+                        var cell = new DataGridViewCellEventArgs(g.Columns["dsp_bad_symbol"].Index, row);
+                        OrderTests.Pick(() => typeof(QcKatForm).GetMethod("badGridView_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { g, cell }), id);
+                        g.CurrentRow.Cells["qcbad_sd"].Value = "0,3";
+                        g.CurrentRow.Cells["qcbad_nom"].Value = "7,0";
+                        g.CurrentRow.Cells["qcbad_gdb"].Value = "10";
+                    }
+                    OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
+                    Assert.Equal("1:G/l:0,3:7,0:10;2:g/dl:0,3:7,0:10", t.Scalar("select group_concat(qcbad_bad_id||':'||qcbad_unit||':'||qcbad_sd||':'||qcbad_nom||':'||qcbad_gdb,';') from kontrolki_badania where qcbad_qc_id=1"));
+                    f.Close();
+                }
+                using (var f = open())
+                    Assert.Equal(new[] { "WBC", "HGB" }, F<DataGridView>(f, "badGridView").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["dsp_bad_symbol"].Value.ToString()));
+            }
+        }
+
         static double Y(GraphPane p, string label) { return p.CurveList[label].Points[0].Y; }
 
         // Clicks "Wykres", lets act work on the chart window, closes it; returns the curve labels it
