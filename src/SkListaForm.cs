@@ -609,8 +609,9 @@ namespace MelviRia {
 			if (ch_kp)
 			{
 				// New results (newSer) leave loaded_sk_id empty: they belong to the current order.
-				Commo.EndSk(ref db, loaded_sk_id.Length > 0 ? loaded_sk_id : cur_sk_id);
-				Commo.PartSk(ref db, loaded_sk_id.Length > 0 ? loaded_sk_id : cur_sk_id);
+				string sk_id = loaded_sk_id.Length > 0 ? loaded_sk_id : cur_sk_id;
+				Commo.EndSk(ref db, sk_id);
+				Commo.PartSk(ref db, sk_id);
 			}
 			if (data_refresh)
 			{
