@@ -329,6 +329,7 @@ namespace MelviRia
         {
             Validate();
             askBindingSource.EndEdit(); // Mono's Validate() leaves the attribute row in edit, unsaved
+            if (ins_mode) InsertSk(); // a new order is made before what hangs on it is stored, as F9 does
             bool ok = true;
             foreach(DataSet ds in dsets)
             {

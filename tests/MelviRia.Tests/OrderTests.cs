@@ -36,20 +36,21 @@ namespace MelviRia.Tests
             Application.DoEvents();
         }
 
-        // Chooses, with Enter, the row whose first cell is id in the ListForm picker that action opens.
+        // Chooses, with Enter, the row whose first cell is id in the ListForm picker that action opens
+        // (in a ListaOsobForm picker, the row it opens on).
         internal static void Pick(Action action, string id)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
-                    if (f is ListForm && f.Visible)
+                    if ((f is ListForm || f is ListaOsobForm) && f.Visible)
                     {
                         timer.Stop();
-                        var g = (DataGridView)f.Controls[0];
-                        foreach (DataGridViewRow r in g.Rows)
-                            if (r.Cells[0].Value.ToString() == id) g.CurrentCell = r.Cells[0];
-                        Key(f, "ListForm_KeyDown", Keys.Enter);
+                        if (f is ListForm)
+                            foreach (DataGridViewRow r in ((DataGridView)f.Controls[0]).Rows)
+                                if (r.Cells[0].Value.ToString() == id) r.DataGridView.CurrentCell = r.Cells[0];
+                        Key(f, f.Name + "_KeyDown", Keys.Enter);
                         return;
                     }
             };
@@ -125,6 +126,17 @@ namespace MelviRia.Tests
                 Assert.Equal("P", t.Scalar("select sk_status from skierowania where sk_id=" + sk));
                 Assert.Equal("kontrola", t.Scalar("select ask_val from skierowania_at where ask_sk_id=" + sk));
                 f.Close();
+
+                // A new order taken with Enter before any test is chosen keeps its doctor; the earlier order is left as it was.
+                t.db.NonQuery("insert into osoby(p_nazwisko,p_imie) values('Lekarz','Jan')");
+                t.db.NonQuery("insert into osoby_at(pat_p_id,pat_at_id,pat_val) select 1,at_id,'T' from atrybuty where at_symbol='LEK'");
+                f = new SkForm();
+                f.SetDb(t.db, "", false);
+                f.Show();
+                Pick(() => Key(f, "SkForm_KeyDown", Keys.F10), "1");
+                Dialogs.Answer(() => Key(f, "SkForm_KeyDown", Keys.Enter), DialogResult.Yes);
+                Assert.Equal("1,1|2,2 Lekarz", t.Scalar("select group_concat(sk_id||','||sk_nr||coalesce(' '||(select p_nazwisko from osoby_sk,osoby " +
+                    "where psk_sk_id=sk_id and psk_p_id=p_id),''),'|') from skierowania"));
             }
         }
 
