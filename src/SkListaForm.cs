@@ -12,7 +12,7 @@ namespace MelviRia {
 	/// <summary>
 	/// Summary description for SkListaForm.
 	/// </summary>
-	public class SkListaForm : System.Windows.Forms.Form {
+	public class SkListaForm : System.Windows.Forms.Form, IMessageFilter {
 		private System.Windows.Forms.StatusStrip statusStrip1;
 		private System.Windows.Forms.SplitContainer splitContainer1;
 		private System.Windows.Forms.ToolStripStatusLabel statusLabel;
@@ -204,10 +204,23 @@ namespace MelviRia {
 			m_SkListaForm = null;
 			db.MaszEndSerEvent -= new MaszEndSerEventHandler(db_MaszEndSerEvent);
 			Application.Idle -= new EventHandler(this.OnIdle);
+			Application.RemoveMessageFilter(this);
 		}
+
+        bool input = true;
+
+        // Mono raises Idle after every message, timers' too, and again once idleTimer is restarted,
+        // so only key and mouse input, noted here, lets OnIdle restart it.
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (m.Msg >= 0x100 && m.Msg <= 0x109 || m.Msg >= 0x200 && m.Msg <= 0x20E) input = true;
+            return false;
+        }
 
         public void OnIdle(object sender, EventArgs e)
         {
+            if (!input) return; // Mono: see PreFilterMessage
+            input = false;
             idleTimer.Stop();
             idleTimer.Start();
         }
@@ -332,6 +345,8 @@ namespace MelviRia {
             skGridView_Enter(null, null);
             Application.Idle -= new EventHandler(this.OnIdle);
             Application.Idle += new EventHandler(this.OnIdle);
+            Application.RemoveMessageFilter(this);
+            Application.AddMessageFilter(this);
         }
         
 		#region metody

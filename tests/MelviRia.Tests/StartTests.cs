@@ -48,6 +48,39 @@ namespace MelviRia.Tests
         }
 
         [Fact]
+        public void OrderListRefreshesItselfWhenTheProgramIsLeftIdle()
+        {
+            using (var t = new TestDb())
+            {
+                t.db.InsertSk("", Commo.Now(), "1", "N", "", "");
+                MainForm f = Start();
+                try
+                {
+                    SkListaForm l = f.MdiChildren.OfType<SkListaForm>().Single();
+                    Ui.Get<Timer>(l, "idleTimer").Interval = 2000;
+                    RunIdle(1500); // the refresh MainForm_Load asks for
+                    Assert.Equal(1, Ui.Get<System.Data.DataTable>(l, "skDT").Rows.Count);
+                    t.db.InsertSk("", Commo.Now(), "2", "N", "", "");
+                    RunIdle(5000);
+                    Assert.Equal(2, Ui.Get<System.Data.DataTable>(l, "skDT").Rows.Count);
+                }
+                finally { Stop(f); }
+            }
+        }
+
+        // The message loop (a modal window's) runs for ms with no key or mouse input.
+        private static void RunIdle(int ms)
+        {
+            using (var w = new Form())
+            using (var timer = new Timer { Interval = ms })
+            {
+                timer.Tick += (s, e) => w.Close();
+                timer.Start();
+                w.ShowDialog();
+            }
+        }
+
+        [Fact]
         public void LeavingAsksOnceAndNoKeepsTheProgram()
         {
             using (new TestDb())
