@@ -130,6 +130,7 @@ namespace MelviRia
             atBindingSource = new BindingSource(DT, "");
             dbNavigator.BindingSource = atBindingSource;
             dataGridView1.DataSource = atBindingSource;
+            GridNewRow.Mend(dataGridView1);
             DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
         }
 
@@ -154,6 +155,7 @@ namespace MelviRia
             filter = "";
             valBindingSource = new BindingSource(valDT, "");
             valGridView.DataSource = valBindingSource;
+            GridNewRow.Mend(valGridView);
             valDT.TableNewRow += new DataTableNewRowEventHandler(valDT_TableNewRow);
         }
 
@@ -396,6 +398,7 @@ namespace MelviRia
             // dbNavigator
             // 
             this.dbNavigator.AddNewItem = this.AddButton;
+            GridNewRow.AddButton(this.dbNavigator);
             this.dbNavigator.DeleteItem = this.bindingNavigatorDeleteItem;
             this.dbNavigator.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.AddButton,

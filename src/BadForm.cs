@@ -69,9 +69,7 @@ namespace MelviRia
             dbNavigator = new BindingNavigator(true);
             dbNavigator.CountItemFormat = "z {0}";
             AddButton = dbNavigator.AddNewItem;
-            dbNavigator.AddNewItem = null;
-            AddButton.Enabled = true;
-            AddButton.Click += new EventHandler(this.AddButton_Click);
+            GridNewRow.AddButton(dbNavigator);
             bindingNavigatorDeleteItem = dbNavigator.DeleteItem;
             entQueryButton = new ToolStripButton("F11 - Tryb zapytań", null, new EventHandler(this.entQueryButton_Click));
             commitButton = new ToolStripButton("F4 - Zapamiętaj zmiany", null, new EventHandler(this.commitButton_Click));
@@ -120,18 +118,6 @@ namespace MelviRia
             KeyDown += new KeyEventHandler(this.BadForm_KeyDown);
             FormClosing += new FormClosingEventHandler(this.BadForm_FormClosing);
             FormClosed += new FormClosedEventHandler(this.BadForm_FormClosed);
-        }
-
-        // Mono: BindingSource.AddNew does not move to the row it adds, and the grid's own new row
-        // gets no data row after the first: a row put in the table is bound and made current.
-        private void AddButton_Click(object sender, EventArgs e)
-        {
-            int i = grids.IndexOf(current_grid);
-            DataTable t = dsets[i].Tables[0];
-            current_grid.DataSource = null;
-            t.Rows.Add(t.NewRow());
-            current_grid.DataSource = sources[i];
-            sources[i].Position = sources[i].Count - 1;
         }
 
         private void entQueryButton_Click(object sender, EventArgs e)
@@ -263,6 +249,7 @@ namespace MelviRia
             filter_pars.Clear();
             sources[i] = new BindingSource(t, "");
             grids[i].DataSource = sources[i];
+            GridNewRow.Mend(grids[i]);
             if (grids[i] == current_grid) dbNavigator.BindingSource = sources[i];
             // Wiersze podrzędne tylko dla zapisanego badania / jednostki
             if (i > 0) grids[i].Enabled = (i == 2 ? loaded_uni_id : loaded_bad_id).Length > 0;

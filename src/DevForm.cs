@@ -124,6 +124,7 @@ namespace MelviRia
             atBindingSource = new BindingSource(DT, "");
             dbNavigator.BindingSource = atBindingSource;
             dataGridView1.DataSource = atBindingSource;
+            GridNewRow.Mend(dataGridView1);
             dataGridView1.Columns["dsp_prot_symbol"].DefaultCellStyle = Commo.LockStyle;
             DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
             if (read_only)
@@ -438,6 +439,7 @@ namespace MelviRia
             // dbNavigator
             // 
             this.dbNavigator.AddNewItem = this.AddButton;
+            GridNewRow.AddButton(this.dbNavigator);
             this.dbNavigator.DeleteItem = this.bindingNavigatorDeleteItem;
             this.dbNavigator.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.AddButton,

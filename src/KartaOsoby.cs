@@ -147,6 +147,7 @@ namespace MelviRia
             // dbNavigator
             // 
             this.dbNavigator.AddNewItem = this.AddButton;
+            GridNewRow.AddButton(this.dbNavigator);
             this.dbNavigator.CountItem = this.bindingNavigatorCountItem;
             this.dbNavigator.CountItemFormat = "z {0}";
             this.dbNavigator.DeleteItem = this.bindingNavigatorDeleteItem;
@@ -908,6 +909,7 @@ namespace MelviRia
             atBindingSource.DataSource = DT;
             dbNavigator.BindingSource = atBindingSource;
             dataGridView1.DataSource = atBindingSource;
+            GridNewRow.Mend(dataGridView1);
             if (read_only)
             {
                 dataGridView1.ReadOnly = true;

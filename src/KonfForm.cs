@@ -57,6 +57,7 @@ namespace MelviRia
             this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.DataSource = this.atBindingSource;
+            GridNewRow.Mend(this.dataGridView1);
             this.dataGridView1.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_RowEnter);
             // 
             // dbNavigator
@@ -65,6 +66,7 @@ namespace MelviRia
             this.dbNavigator.CountItemFormat = "z {0}";
             this.AddButton = this.dbNavigator.AddNewItem;
             this.AddButton.Text = "Dodaj";
+            GridNewRow.AddButton(this.dbNavigator);
             this.bindingNavigatorDeleteItem = this.dbNavigator.DeleteItem;
             this.bindingNavigatorDeleteItem.Text = "Usuń";
             this.dbNavigator.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -85,7 +87,7 @@ namespace MelviRia
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(700, 450);
+            this.ClientSize = new System.Drawing.Size(860, 450);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.dbNavigator);
             this.Controls.Add(this.statusStrip1);

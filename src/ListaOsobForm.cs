@@ -113,6 +113,7 @@ namespace MelviRia
             // dbNavigator
             // 
             this.dbNavigator.AddNewItem = this.AddButton;
+            GridNewRow.AddButton(this.dbNavigator);
             this.dbNavigator.DeleteItem = this.bindingNavigatorDeleteItem;
             this.dbNavigator.MoveFirstItem = NavButton(resources, "bindingNavigatorMoveFirstItem", "Pierwszy element", null);
             this.dbNavigator.MovePreviousItem = NavButton(resources, "bindingNavigatorMovePreviousItem", "Poprzedni", null);
@@ -249,6 +250,7 @@ namespace MelviRia
                 MessageBox.Show("Zapytanie nie znalazło żadnej osoby", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             osBindingSource.DataSource = DS.Tables[0];
             dataGridView1.DataSource = osBindingSource;
+            GridNewRow.Mend(dataGridView1);
             dataGridView1.ReadOnly = read_only;
             dataGridView1.AllowUserToAddRows = !read_only;
             dataGridView1.AllowUserToDeleteRows = !read_only;

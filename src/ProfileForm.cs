@@ -281,6 +281,7 @@ namespace MelviRia
                 ppBindingSource.DataSource = ppDT;
                 ppGridView.Columns["dsp_sub_pro_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
                 ppGridView.DataSource = ppBindingSource;
+                GridNewRow.Mend(ppGridView);
 
                 // The handler is attached to the new table on every load, because the previous
                 // table with its handler is discarded.
@@ -318,6 +319,7 @@ namespace MelviRia
              
                 ampGridView.Columns["dsp_prot_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
                 ampGridView.DataSource = ampBindingSource;
+                GridNewRow.Mend(ampGridView);
 
                 ampDT.TableNewRow += new DataTableNewRowEventHandler(ampDT_TableNewRow);
             }
@@ -353,6 +355,7 @@ namespace MelviRia
 
                 badGridView.Columns["dsp_bad_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
                 badGridView.DataSource = badBindingSource;
+                GridNewRow.Mend(badGridView);
 
                 badDT.TableNewRow += new DataTableNewRowEventHandler(badDT_TableNewRow);
             }
@@ -383,6 +386,7 @@ namespace MelviRia
             dbNavigator.BindingSource = atBindingSource;
             // Powiązanie bazy danych z GridView
             dataGridView1.DataSource = atBindingSource;
+            GridNewRow.Mend(dataGridView1);
             if (read_only)
             {
                 dataGridView1.ReadOnly = true;
@@ -490,6 +494,7 @@ namespace MelviRia
         public ProfileForm()
         {
             InitializeComponent();
+            GridNewRow.AddButton(this.dbNavigator);
         }
 
         private void ProfileForm_FormClosed(object sender, FormClosedEventArgs e)

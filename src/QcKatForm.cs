@@ -245,7 +245,6 @@ namespace MelviRia
 		        //zwrócony wiersz
 		        if (db.dRow != null)
 		        {
-		        if (badGridView.CurrentRow.Index >= badBindingSource.Count) badBindingSource.AddNew(); // Mono: wiersz "*" bywa bez wiersza danych
 		        badGridView.CurrentRow.Cells["qcbad_bad_id"].Value = db.dRow.Cells["id"].Value.ToString();
 		        badGridView.CurrentRow.Cells["dsp_bad_symbol"].Value = db.dRow.Cells["dsp"].Value.ToString();
 		        badGridView.CurrentRow.Cells["qcbad_unit"].Value = db.dRow.Cells["jednostka"].Value.ToString();
@@ -514,8 +513,6 @@ namespace MelviRia
                     // The assignment keeps the result of the last data set that had changes, so an
                     // earlier failure can be hidden by a later success. A failed save rolls back
                     // the in-memory edits of that set, so the user loses them.
-                    // Mono: pierwsze wejście w "*" dodaje dwa wiersze, pusty nietknięty nie idzie do bazy
-                    if (DS == this.badDS) foreach (DataRow r in badDT.Select("qcbad_bad_id is null and qcbad_sd is null and qcbad_nom is null and qcbad_gdb is null")) r.Delete();
                     if ((retv = db.DoCommit(DS)))
                         DS.AcceptChanges();
                     else
@@ -647,6 +644,7 @@ namespace MelviRia
              badGridView.Columns["qcbad_unit"].DefaultCellStyle = Commo.RoStyle;
              
              badGridView.DataSource = badBindingSource;
+             GridNewRow.Mend(badGridView);
              // The handler is attached to each newly loaded table, because badDS and badDT are
              // replaced on every load.
              badDT.TableNewRow += badDT_TableNewRow;
@@ -671,6 +669,7 @@ namespace MelviRia
             atBindingSource.DataSource = DT;
             dbNavigator.BindingSource = atBindingSource;
             dataGridView1.DataSource = atBindingSource;
+            GridNewRow.Mend(dataGridView1);
          
             if (read_only)
             {
@@ -870,6 +869,7 @@ namespace MelviRia
             // dbNavigator
             // 
             this.dbNavigator.AddNewItem = this.AddButton;
+            GridNewRow.AddButton(this.dbNavigator);
             this.dbNavigator.CountItem = this.bindingNavigatorCountItem;
             this.dbNavigator.CountItemFormat = "z {0}";
             this.dbNavigator.DeleteItem = this.bindingNavigatorDeleteItem;

@@ -112,6 +112,45 @@ namespace MelviRia.Tests
             }
         }
 
+        // Clicks each named cell of the row in turn and types its text; the last is left with Tab.
+        internal static void Type(DataGridView g, int row, params string[] columnText)
+        {
+            for (int i = 0; i < columnText.Length; i += 2)
+            {
+                QcTests.Click(g, columnText[i], row);
+                g.BeginEdit(true);
+                g.EditingControl.Text = columnText[i + 1];
+            }
+            g.EndEdit();
+        }
+
+        // The navigator's "+".
+        internal static void Plus(Form f)
+        {
+            System.Type t = f.GetType();
+            while (t.GetField("AddButton", BindingFlags.NonPublic | BindingFlags.Instance) == null) t = t.BaseType;
+            ((ToolStripItem)t.GetField("AddButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).PerformClick();
+            Application.DoEvents();
+        }
+
+        // Two rows typed into "*" of the empty list and one added with "+": F4 stores exactly these.
+        [Fact]
+        public void RowsTypedIntoTheNewRowAndAddedWithPlusAreStored()
+        {
+            using (var t = new TestDb())
+            {
+                KonfForm f = Open(t.db, "mat");
+                var g = Find<DataGridView>(f);
+                Type(g, g.NewRowIndex, "mat_symbol", "KREW", "mat_nazwa", "Krew");
+                Type(g, g.NewRowIndex, "mat_symbol", "MOCZ", "mat_nazwa", "Mocz");
+                Plus(f);
+                Type(g, g.CurrentCell.RowIndex, "mat_symbol", "SUR", "mat_nazwa", "Surowica");
+                Key(f, Keys.F4);
+                Assert.Equal("KREW Krew,MOCZ Mocz,SUR Surowica", t.Scalar("select group_concat(mat_symbol||' '||mat_nazwa) from (select * from materialy order by mat_id)"));
+                f.Close();
+            }
+        }
+
         [Fact]
         public void EmptySymbolIsRefusedWithTheMessageOfDoCommitAndNothingIsSaved()
         {

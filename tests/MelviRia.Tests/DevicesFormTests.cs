@@ -105,6 +105,26 @@ namespace MelviRia.Tests
             }
         }
 
+        // Atrybuty, whose rows load their hints as they are entered: two attributes typed into "*" and one added with "+".
+        [Fact]
+        public void AttributesTypedIntoTheNewRowAndAddedWithPlusAreStored()
+        {
+            using (var t = new TestDb())
+            {
+                AtrybutyForm f = AtrybutyForm.GetAtrybutyFormInstance();
+                f.SetDb(t.db, "SK", "Dodatkowe informacje");
+                f.Show();
+                DataGridView g = f.grids[0];
+                CatalogueTests.Type(g, g.NewRowIndex, "at_symbol", "CITO", "at_nazwa", "Pilne");
+                CatalogueTests.Type(g, g.NewRowIndex, "at_symbol", "ROZP", "at_nazwa", "Rozpoznanie");
+                CatalogueTests.Plus(f);
+                CatalogueTests.Type(g, g.CurrentCell.RowIndex, "at_symbol", "UWA", "at_nazwa", "Uwagi");
+                Key(f, Keys.F4);
+                f.Close();
+                Assert.Equal("CITO Pilne,ROZP Rozpoznanie,UWA Uwagi", t.Scalar("select group_concat(at_symbol||' '||at_nazwa) from (select * from atrybuty where at_poziom='SK' order by at_id)"));
+            }
+        }
+
         [Fact]
         public void AnalyserSettingsEditedAndSavedAreReadByTheDriverLookup()
         {

@@ -71,7 +71,7 @@ namespace MelviRia.Tests
         }
 
         // A mouse click on a grid cell, as the user gives it.
-        static void Click(DataGridView g, string column, int row)
+        internal static void Click(DataGridView g, string column, int row)
         {
             var r = g.GetCellDisplayRectangle(g.Columns[column].Index, row, false);
             g.Focus();

@@ -1,0 +1,132 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace MelviRia
+{
+    /// <summary>
+    /// Mono: a grid bound through a BindingSource adds two rows when its "*" row is entered (the
+    /// first, with the defaults of TableNewRow, is stored), then types into a row it never had, and
+    /// the navigator's "+" does not move to the row it adds. Here entering "*" adds one row to the
+    /// table and makes it current; a row so made and left untouched goes again, as .NET drops it.
+    /// "+" only moves to the "*" row.
+    /// </summary>
+    public static class GridNewRow
+    {
+        private delegate void AddCallback(DataGridView g, int col);
+
+        private static DataRow made = null;
+        private static object[] made_values = null;
+
+        /// <summary>The grid's "*" row adds a row as above (called where its DataSource is set).</summary>
+        public static void Mend(DataGridView g)
+        {
+            g.RowEnter -= new DataGridViewCellEventHandler(Grid_RowEnter);
+            g.RowEnter += new DataGridViewCellEventHandler(Grid_RowEnter);
+            g.RowLeave -= new DataGridViewCellEventHandler(Grid_RowLeave);
+            g.RowLeave += new DataGridViewCellEventHandler(Grid_RowLeave);
+        }
+
+        /// <summary>The navigator's "+" moves to the "*" row of the grid its BindingSource serves.</summary>
+        public static void AddButton(BindingNavigator nav)
+        {
+            new Plus(nav);
+        }
+
+        private class Plus
+        {
+            private BindingNavigator nav;
+            private ToolStripItem button;
+
+            public Plus(BindingNavigator _nav)
+            {
+                nav = _nav;
+                button = nav.AddNewItem;
+                nav.AddNewItem = null;
+                button.Click += new EventHandler(Button_Click);
+                nav.RefreshItems += new EventHandler(Nav_RefreshItems);
+            }
+
+            // Without its AddNewItem the navigator no longer enables the button.
+            private void Nav_RefreshItems(object sender, EventArgs e)
+            {
+                button.Enabled = nav.BindingSource != null;
+            }
+
+            private void Button_Click(object sender, EventArgs e)
+            {
+                DataGridView g = BoundGrid(nav.FindForm(), nav.BindingSource);
+                if (g == null || g.NewRowIndex < 0) return;
+                g.Focus(); // the current column stays, as in .NET
+                g.CurrentCell = g.Rows[g.NewRowIndex].Cells[Visible(g, g.CurrentCell == null ? 0 : g.CurrentCell.ColumnIndex)];
+            }
+        }
+
+        private static DataGridView BoundGrid(Control c, object source)
+        {
+            foreach (Control x in c.Controls)
+            {
+                DataGridView g = x as DataGridView;
+                if (g != null && g.DataSource == source) return g;
+                g = BoundGrid(x, source);
+                if (g != null) return g;
+            }
+            return null;
+        }
+
+        // The column col or the first visible one after it (col is -1 when a row header is clicked).
+        private static int Visible(DataGridView g, int col)
+        {
+            if (col < 0) col = 0;
+            while (!g.Columns[col].Visible) col++;
+            return col;
+        }
+
+        private static void AllowNew(BindingSource bs, bool allow)
+        {
+            bs.RaiseListChangedEvents = false;
+            bs.AllowNew = allow;
+            bs.RaiseListChangedEvents = true;
+        }
+
+        private static void Grid_RowEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView g = (DataGridView)sender;
+            BindingSource bs = g.DataSource as BindingSource;
+            if (bs == null || !bs.AllowNew || e.RowIndex < bs.Count || !g.Rows[e.RowIndex].IsNewRow) return;
+            AllowNew(bs, false); // the grid then skips its own AddNew
+            g.BeginInvoke(new AddCallback(Add), g, e.ColumnIndex);
+        }
+
+        private static void Add(DataGridView g, int col)
+        {
+            BindingSource bs = (BindingSource)g.DataSource;
+            DataTable t = ((DataView)bs.List).Table;
+            DataRow r = t.NewRow();
+            t.Rows.Add(r);
+            for (int i = 0; i < bs.Count; i++)
+                if (((DataRowView)bs[i]).Row == r) g.CurrentCell = g.Rows[i].Cells[Visible(g, col)];
+            AllowNew(bs, true);
+            made = r;
+            made_values = r.ItemArray;
+        }
+
+        private static void Grid_RowLeave(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView g = (DataGridView)sender;
+            if (made == null || e.RowIndex >= g.Rows.Count) return;
+            DataRowView v = g.Rows[e.RowIndex].DataBoundItem as DataRowView;
+            if (v != null && v.Row == made) g.BeginInvoke(new MethodInvoker(DropUntouched));
+        }
+
+        private static void DropUntouched()
+        {
+            if (made == null) return;
+            bool touched = made.RowState != DataRowState.Added;
+            for (int i = 0; i < made_values.Length && !touched; i++)
+                touched = !Equals(made[i], made_values[i]);
+            if (!touched) made.Delete();
+            made = null;
+        }
+    }
+}
