@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace MelviRia
@@ -8,15 +9,15 @@ namespace MelviRia
     /// Mono: a grid bound through a BindingSource adds two rows when its "*" row is entered (the
     /// first, with the defaults of TableNewRow, is stored), then types into a row it never had, and
     /// the navigator's "+" does not move to the row it adds. Here entering "*" adds one row to the
-    /// table and makes it current; a row so made and left untouched goes again, as .NET drops it.
-    /// "+" only moves to the "*" row.
+    /// table and makes it current; until a value of it changes it is no change of the table, and left
+    /// untouched it goes again, as .NET drops it. "+" only moves to the "*" row.
     /// </summary>
     public static class GridNewRow
     {
         private delegate void AddCallback(DataGridView g, int col);
+        private delegate void DropCallback(DataGridView g);
 
         private static DataRow made = null;
-        private static object[] made_values = null;
 
         /// <summary>The grid's "*" row adds a row as above (called where its DataSource is set).</summary>
         public static void Mend(DataGridView g)
@@ -25,6 +26,8 @@ namespace MelviRia
             g.RowEnter += new DataGridViewCellEventHandler(Grid_RowEnter);
             g.RowLeave -= new DataGridViewCellEventHandler(Grid_RowLeave);
             g.RowLeave += new DataGridViewCellEventHandler(Grid_RowLeave);
+            g.RowsRemoved -= new DataGridViewRowsRemovedEventHandler(Grid_RowsRemoved);
+            g.RowsRemoved += new DataGridViewRowsRemovedEventHandler(Grid_RowsRemoved);
         }
 
         /// <summary>The navigator's "+" moves to the "*" row of the grid its BindingSource serves.</summary>
@@ -104,11 +107,40 @@ namespace MelviRia
             DataTable t = ((DataView)bs.List).Table;
             DataRow r = t.NewRow();
             t.Rows.Add(r);
+            r.AcceptChanges(); // kept out of the changes until a value changes
+            t.ColumnChanging -= new DataColumnChangeEventHandler(Table_ColumnChanging);
+            t.ColumnChanging += new DataColumnChangeEventHandler(Table_ColumnChanging);
+            t.RowChanged -= new DataRowChangeEventHandler(Table_RowChanged);
+            t.RowChanged += new DataRowChangeEventHandler(Table_RowChanged);
+            t.RowDeleted -= new DataRowChangeEventHandler(Table_RowChanged);
+            t.RowDeleted += new DataRowChangeEventHandler(Table_RowChanged);
             for (int i = 0; i < bs.Count; i++)
                 if (((DataRowView)bs[i]).Row == r) g.CurrentCell = g.Rows[i].Cells[Visible(g, col)];
             AllowNew(bs, true);
             made = r;
-            made_values = r.ItemArray;
+        }
+
+        // A changed value makes the row a new row of the table, to be stored.
+        private static void Table_ColumnChanging(object sender, DataColumnChangeEventArgs e)
+        {
+            if (e.Row != made || Equals(e.ProposedValue, e.Row[e.Column])) return;
+            made.SetAdded();
+            made = null;
+        }
+
+        // Mono: an edit of the row that changed no value leaves it Modified; deleted, it goes at once.
+        private static void Table_RowChanged(object sender, DataRowChangeEventArgs e)
+        {
+            if (e.Row == made && e.Row.RowState != DataRowState.Unchanged) e.Row.AcceptChanges();
+        }
+
+        // Mono: a list put in place of a longer one keeps the old position past its end (a made row
+        // that a reload leaves out was the last), and the grid, moving there, fails on "list position".
+        private static void Grid_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
+        {
+            BindingSource bs = ((DataGridView)sender).DataSource as BindingSource;
+            if (bs != null && bs.Position >= bs.Count)
+                typeof(CurrencyManager).GetField("listposition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(bs.CurrencyManager, bs.Count - 1);
         }
 
         private static void Grid_RowLeave(object sender, DataGridViewCellEventArgs e)
@@ -116,16 +148,14 @@ namespace MelviRia
             DataGridView g = (DataGridView)sender;
             if (made == null || e.RowIndex >= g.Rows.Count) return;
             DataRowView v = g.Rows[e.RowIndex].DataBoundItem as DataRowView;
-            if (v != null && v.Row == made) g.BeginInvoke(new MethodInvoker(DropUntouched));
+            if (v != null && v.Row == made) g.BeginInvoke(new DropCallback(DropUntouched), g);
         }
 
-        private static void DropUntouched()
+        // Mono: a click on another cell of the row leaves and enters it again, so the current row stays.
+        private static void DropUntouched(DataGridView g)
         {
-            if (made == null) return;
-            bool touched = made.RowState != DataRowState.Added;
-            for (int i = 0; i < made_values.Length && !touched; i++)
-                touched = !Equals(made[i], made_values[i]);
-            if (!touched) made.Delete();
+            if (made == null || (g.CurrentRow != null && g.CurrentRow.DataBoundItem is DataRowView v && v.Row == made)) return;
+            if (made.RowState != DataRowState.Detached) made.Table.Rows.Remove(made);
             made = null;
         }
     }

@@ -133,7 +133,8 @@ namespace MelviRia.Tests
             Application.DoEvents();
         }
 
-        // Two rows typed into "*" of the empty list and one added with "+": F4 stores exactly these.
+        // Two rows typed into "*" of the empty list and one added with "+": F4 stores exactly these,
+        // not the row that Down then makes.
         [Fact]
         public void RowsTypedIntoTheNewRowAndAddedWithPlusAreStored()
         {
@@ -142,9 +143,12 @@ namespace MelviRia.Tests
                 KonfForm f = Open(t.db, "mat");
                 var g = Find<DataGridView>(f);
                 Type(g, g.NewRowIndex, "mat_symbol", "KREW", "mat_nazwa", "Krew");
-                Type(g, g.NewRowIndex, "mat_symbol", "MOCZ", "mat_nazwa", "Mocz");
+                QcTests.Click(g, "mat_symbol", g.NewRowIndex);
+                Type(g, g.CurrentCell.RowIndex, "mat_nazwa", "Mocz", "mat_symbol", "MOCZ"); // its second cell clicked first
                 Plus(f);
                 Type(g, g.CurrentCell.RowIndex, "mat_symbol", "SUR", "mat_nazwa", "Surowica");
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new KeyEventArgs(Keys.Down) });
+                Application.DoEvents(); // Down leaves the cursor in an untouched new row
                 Key(f, Keys.F4);
                 Assert.Equal("KREW Krew,MOCZ Mocz,SUR Surowica", t.Scalar("select group_concat(mat_symbol||' '||mat_nazwa) from (select * from materialy order by mat_id)"));
                 f.Close();
