@@ -546,8 +546,6 @@ namespace MelviRia
             LoadData(); //primary table
             current_DS = DS;
             current_DT = DT;
-
-            DT.TableNewRow += DT_TableNewRow;
         }
         
         /// <summary>
@@ -657,11 +655,12 @@ namespace MelviRia
            string q = "select qc_id,qc_symbol,qc_nazwa,qc_status,qc_lot,qc_uwagi,qc_data from kontrolki where qc_id is not null";
             if (filter.Length > 1)
                 q = q + " and " + filter;
-            // DS and DT are replaced here. That is why dsets[0] and the binding source are reset
-            // just after, or saves and change checks would still look at the old set.
+            // DS and DT are replaced here. That is why dsets[0], the new-row handler and the binding
+            // source are set just after, or saves and change checks would still look at the old set.
             DS = db.LoadData(q);
             DT = DS.Tables[0];
             DT.TableName = "kontrolki";
+            DT.TableNewRow += DT_TableNewRow;
             dsets[0] = DS;
             if (DT.Rows.Count == 0 && filter.Length > 0)
                 MessageBox.Show("Zapytanie nie znalazło żadnej kontrolki", "Brak danych",

@@ -102,7 +102,7 @@ namespace MelviRia.Tests
                 using (var f = open())
                 {
                     var g = F<DataGridView>(f, "badGridView");
-                    foreach (string id in new[] { "1", "2" })
+                    Action<string> pick = id =>
                     {
                         int row = g.NewRowIndex;
                         Click(g, "dsp_bad_symbol", row);
@@ -112,9 +112,26 @@ namespace MelviRia.Tests
                         g.CurrentRow.Cells["qcbad_sd"].Value = "0,3";
                         g.CurrentRow.Cells["qcbad_nom"].Value = "7,0";
                         g.CurrentRow.Cells["qcbad_gdb"].Value = "10";
-                    }
+                    };
+                    pick("1");
+                    pick("2");
                     OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
                     Assert.Equal("1:G/l:0,3:7,0:10;2:g/dl:0,3:7,0:10", t.Scalar("select group_concat(qcbad_bad_id||':'||qcbad_unit||':'||qcbad_sd||':'||qcbad_nom||':'||qcbad_gdb,';') from kontrolki_badania where qcbad_qc_id=1"));
+
+                    // Controls typed into "*" and saved one after another get their defaults; the last,
+                    // chosen after QC1, takes a picked test.
+                    var k = F<DataGridView>(f, "dataGridView1");
+                    foreach (string qc in new[] { "QC2", "QC3" })
+                    {
+                        CatalogueTests.Type(k, k.NewRowIndex, "qc_symbol", qc);
+                        OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
+                    }
+                    Assert.Equal("QC2 NN T,QC3 NN T", t.Scalar("select group_concat(qc_symbol||' '||qc_nazwa||' '||qc_status) from kontrolki where qc_id>1"));
+                    Click(k, "qc_nazwa", 0);
+                    Click(k, "qc_nazwa", 2);
+                    pick("2");
+                    OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
+                    Assert.Equal("2:g/dl:0,3:7,0:10", t.Scalar("select group_concat(qcbad_bad_id||':'||qcbad_unit||':'||qcbad_sd||':'||qcbad_nom||':'||qcbad_gdb,';') from kontrolki_badania where qcbad_qc_id=3"));
                     f.Close();
                 }
                 using (var f = open())
