@@ -140,8 +140,9 @@ namespace MelviRia
 
         public void devLoadData()
         {
+            // Tylko ustawienia: zapis listy urządzeń odświeżyłby siatkę, w której właśnie zmienia się wiersz.
             if (devDS.HasChanges())
-                if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
+                if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) db.DoCommitDevAt(devDS, dev_loaded_id);
             queryMode = false;
             dev_loaded_id = loaded_masz_id;
             // Niezapisane urządzenie nie ma jeszcze ustawień.

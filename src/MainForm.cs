@@ -690,8 +690,8 @@ namespace MelviRia
         {
             if (db.Arch_mode) return; 
             DevForm dForm = DevForm.GetDevFormInstance();
+            dForm.MdiParent = this; // Mono: a child before it is shown, or what is typed into its grids is lost
             dForm.SetDb(db,false);
-            dForm.MdiParent = this;
         }
 
 		private void badaniaToolStripMenuItem_Click(object sender, EventArgs e)
@@ -849,8 +849,8 @@ namespace MelviRia
         private void bazaZWybranegoAparatuToolStripMenuItem_Click(object sender, EventArgs e)
         {
             WynMaszForm wynMaszForm = WynMaszForm.GetWynMaszFormInstance();
+            wynMaszForm.MdiParent = this; // Mono: a child before it is shown, or what is typed into its grids is lost
             wynMaszForm.SetDb(db,false,"");
-            wynMaszForm.MdiParent = this;
         }
 
         private void skierowaniaToolStripMenuItem_Click(object sender, EventArgs e)

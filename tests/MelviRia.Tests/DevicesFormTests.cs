@@ -167,9 +167,10 @@ namespace MelviRia.Tests
                 DevForm f = OpenDevices(t, "A", "B");
                 DataGridView g = f.grids[0];
                 g.CurrentCell = g.Rows[0].Cells["masz_nazwa"];
+                g.BeginEdit(true); // A's name clicked into edit
                 Assert.Empty(Edit(f, PORT, "5001"));
-                // Moving to B offers to save A's settings first; they go to A.
-                Assert.Contains("Czy zapisać", Assert.Single(Dialogs.Answer(() => g.CurrentCell = g.Rows[1].Cells["masz_nazwa"], DialogResult.Yes)));
+                // A click on B offers to save A's settings first; they go to A.
+                Assert.Contains("Czy zapisać", Assert.Single(Dialogs.Answer(() => QcTests.Click(g, "masz_nazwa", 1), DialogResult.Yes)));
                 string a = t.Scalar("select masz_id from maszyny where masz_nazwa='A'"), b = t.Scalar("select masz_id from maszyny where masz_nazwa='B'");
                 Assert.Equal("5001", t.db.GetParameter(a, "PORT", ""));
                 // B's row of the same protocol and attribute as A's is inserted, then A's own row updated.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -77,6 +78,28 @@ namespace MelviRia.Tests
                 timer.Tick += (s, e) => w.Close();
                 timer.Start();
                 w.ShowDialog();
+            }
+        }
+
+        // Urządzenia and Baza z wybranego aparatu are MainForm's child windows before they first show:
+        // under Mono what is typed into their grids is lost otherwise.
+        [Fact]
+        public void DevicesAndAnalyserBaseOpenAsChildWindows()
+        {
+            using (new TestDb())
+            {
+                MainForm f = Start();
+                try
+                {
+                    foreach (var (item, child) in new (string, Form)[] { ("maToolStripMenuItem", DevForm.GetDevFormInstance()), ("bazaZWybranegoAparatuToolStripMenuItem", WynMaszForm.GetWynMaszFormInstance()) })
+                    {
+                        var parents = new List<Form>();
+                        child.HandleCreated += (s, e) => parents.Add(child.MdiParent);
+                        Ui.Get<ToolStripMenuItem>(f, item).PerformClick();
+                        Assert.Equal(new[] { f }, parents.Distinct());
+                    }
+                }
+                finally { Stop(f); }
             }
         }
 
