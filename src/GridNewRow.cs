@@ -134,8 +134,9 @@ namespace MelviRia
             if (e.Row == made && e.Row.RowState != DataRowState.Unchanged) e.Row.AcceptChanges();
         }
 
-        // Mono: a list put in place of a longer one keeps the old position past its end (a made row
-        // that a reload leaves out was the last), and the grid, moving there, fails on "list position".
+        // Mono: a list put in place of a longer one keeps the old position past its end (a reload that
+        // leaves out a made row, the shorter list of another profile or control), and the grid, moving
+        // there, fails on "list position".
         private static void Grid_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
             BindingSource bs = ((DataGridView)sender).DataSource as BindingSource;

@@ -277,7 +277,6 @@ namespace MelviRia
                 if (ppDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
-                ppGridView.DataSource = null; // Mono: the old list position outlives the new list
                 ppBindingSource.DataSource = ppDT;
                 ppGridView.Columns["dsp_sub_pro_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
                 ppGridView.DataSource = ppBindingSource;
@@ -314,7 +313,6 @@ namespace MelviRia
                 if (ampDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
-                ampGridView.DataSource = null; // Mono: the old list position outlives the new list
                 ampBindingSource.DataSource = ampDT;
              
                 ampGridView.Columns["dsp_prot_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
@@ -350,7 +348,6 @@ namespace MelviRia
                 if (badDT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 filter = "";
 
-                badGridView.DataSource = null; // Mono: the old list position outlives the new list
                 badBindingSource.DataSource = badDT;
 
                 badGridView.Columns["dsp_bad_symbol"].DefaultCellStyle = Commo.LockStyle; // Polecane przez MS
