@@ -162,9 +162,7 @@ namespace MelviRia
             String min = a.Substring(i, 2);    i += 2;
             String sec = a.Substring(i, 2);    i += 2;
 
-            // Seconds are parsed to keep the offset but stored as 00, so two results in the same
-            // minute get the same timestamp.
-            data = year + "-" + month + "-" + day + " " + hour + ":" + min + ":00";
+            data = year + "-" + month + "-" + day + " " + hour + ":" + min + ":" + sec;
 
             // Strips leading zeros but keeps at least one character: "000120" becomes "120" and
             // "000" becomes "0".

@@ -504,9 +504,9 @@ namespace MelviRia
                 try
                 {
                     string s = data;
-                    // Lets through one leading ">=" or "<=" before the number. Other prefixes such
-                    // as ">" alone are not stripped.
+                    // Lets through one leading ">=", "<=", ">", "<" or "=" before the number.
                     if (s.StartsWith(">=") || s.StartsWith("<=")) s = s.Substring(2);
+                    else if (s.Length > 0 && "<>=".IndexOf(s[0]) >= 0) s = s.Substring(1);
                     double d = Convert.ToDouble(s);
                 }
                 catch (Exception)
@@ -535,9 +535,7 @@ namespace MelviRia
             public static bool CheckEmail(string data)
             {
                 bool ret = true;
-                // The pattern is not anchored, so a string that only contains an address somewhere
-                // inside it also passes.
-                System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(@"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+                System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(@"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
                 ret = rx.IsMatch(data);
                 if (!ret)
                 {

@@ -122,7 +122,7 @@ namespace MelviRia.Tests
             yield return new object[] { 3, new[] { K4500 }, true, "WBC=7,2", "RBC=4,52", 22, "12345|12345|2024-03-12 09:05:00" };
             yield return new object[] { 4, new[] { PCE210 }, false, "WBC=7,2", "PCT=0,223", 21, "42|42|2024-03-12 09:05:00" };
             yield return new object[] { 5, CLINITEK, true, "PH=6", "SG=1,015", 3, "S123|S123|" };
-            yield return new object[] { 6, new[] { ENQ, BC2300 }, true, "WBC=7,2", "HGB=138", 22, "123|123|2024-03-15 09:30:00" };
+            yield return new object[] { 6, new[] { ENQ, BC2300 }, true, "WBC=7,2", "HGB=138", 22, "123|123|2024-03-15 09:30:45" };
         }
 
         [Theory]

@@ -267,5 +267,18 @@ namespace MelviRia.Tests
                 Assert.Equal("3", low("K", 100));
             }
         }
+
+        [Fact]
+        public void ResultWithOneLeadingSignIsANumberAndAnEmailMustBeTheWholeText()
+        {
+            var seen = Dialogs.Answer(() =>
+            {
+                Assert.True(Commo.CheckDouble("<0,5") && Commo.CheckDouble(">500") && Commo.CheckDouble("=3"));
+                Assert.False(Commo.CheckDouble("abc"));
+                Assert.True(Commo.CheckEmail("jan@lab.pl"));
+                Assert.False(Commo.CheckEmail("tel. 600 jan@lab.pl, fax"));
+            }, DialogResult.OK, DialogResult.OK);
+            Assert.Equal(2, seen.Count);
+        }
     }
 }
