@@ -138,7 +138,6 @@ namespace MelviRia
         {
             if (valDS.HasChanges())
                 if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
-            queryMode = false;
             // Nowy, niezapisany atrybut nie ma jeszcze podpowiedzi.
             if (loaded_at_id.Length == 0) { valDS.Clear(); valGridView.Enabled = false; return; }
             valGridView.Enabled = true;

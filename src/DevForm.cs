@@ -143,7 +143,6 @@ namespace MelviRia
             // Tylko ustawienia: zapis listy urządzeń odświeżyłby siatkę, w której właśnie zmienia się wiersz.
             if (devDS.HasChanges())
                 if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) db.DoCommitDevAt(devDS, dev_loaded_id);
-            queryMode = false;
             dev_loaded_id = loaded_masz_id;
             // Niezapisane urządzenie nie ma jeszcze ustawień.
             if (loaded_masz_id.Length == 0) { devDS.Clear(); devGridView.Enabled = false; return; }

@@ -35,7 +35,7 @@ namespace MelviRia
          string loaded_qc_id = "";
          string m_caption = "Kontrahenci";
 
-         bool dont_ask = true;
+         bool dont_ask = false;
 
         DataGridView current_grid;
         DataSet current_DS;       
@@ -786,6 +786,7 @@ namespace MelviRia
             if (data_refresh)
             {
                 callbackLoadData(current_grid.Name);
+                callbackGridEnter(null, null);
             }
             return ok;
         }
@@ -838,8 +839,8 @@ namespace MelviRia
         private bool CanContinue(bool data_refresh)
         {
             this.Validate();
-            // Nothing is asked for a read-only form or while dont_ask is set; dont_ask starts as
-            // true, so prompts begin only after the first ExecuteQuery.
+            atBindingSource.EndEdit(); badBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
+            // Nothing is asked for a read-only form or while dont_ask is set (ExecuteQuery's reload).
             if (AnyHasChanges() && !read_only && !dont_ask)
             {
                 DialogResult res = Commo.AskCommit(m_caption);
@@ -880,7 +881,7 @@ namespace MelviRia
                 dsets[1] = badDS;
                 badDT = badDS.Tables[0];
                 badDT.TableName = "kontrahenci_at";
-                if (badDT.Rows.Count == 0 && filter.Length > 0)
+                if (badDT.Rows.Count == 0 && filter.Length > 0 && current_grid == badGridView)
                     MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // A query filter applies to one load only; it is cleared so that moving to the
                 // next person shows all attributes.

@@ -83,6 +83,9 @@ namespace MelviRia
                 case "ampGridView":
                     ampGridView_Enter(sender, e);
                     break;
+                case "ppGridView":
+                    ppGridView_Enter(sender, e);
+                    break;
                 case "badGridView":
                     badGridView_Enter(sender, e);
                     break;
@@ -128,6 +131,7 @@ namespace MelviRia
                 // Reloads only the grid that currently has focus; the other grids keep their
                 // accepted rows.
                 callbackLoadData(current_grid.Name);
+                callbackGridEnter(null, null);
             }
             return flg;
         }
@@ -152,9 +156,6 @@ namespace MelviRia
             LoadData();
             current_DS = DS;
             current_DT = DT;
-            // New profile rows reset the selection and clear the child tables, so child rows can
-            // never point at a profile that has not been saved yet.
-            DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
 
             this.mode = _mode;
             this.read_only = _read_only;
@@ -255,7 +256,6 @@ namespace MelviRia
 
             }
 
-            queryMode = false;
             // With no selected profile the grid is emptied and locked, so child rows cannot be
             // added without a parent id.
             if (db.Cur_pro_id.Length == 0) { ppDS.Clear(); ppGridView.Enabled = false; }
@@ -296,7 +296,6 @@ namespace MelviRia
 
             }
 
-            queryMode = false;
             if (db.Cur_pro_id.Length == 0) { ampDS.Clear(); ampGridView.Enabled = false; }
             else
             {
@@ -331,7 +330,6 @@ namespace MelviRia
 
             }
 
-            queryMode = false;
             if (db.Cur_pro_id.Length == 0) { badDS.Clear(); badGridView.Enabled = false; }
             else
             {
@@ -366,15 +364,18 @@ namespace MelviRia
             if (filter.Length > 1) qry += " and " + filter;
             qry += " order by pro_typ,pro_lp,pro_symbol,pro_nazwa";
 
-            // The main table is replaced, and the TableNewRow handler attached in SetDb stays on
-            // the original DT only; new profile rows on later tables do not get default values.
+            // The main table is replaced, so the TableNewRow handler is attached to each new DT.
+            // New profile rows reset the selection and clear the child tables, so child rows can
+            // never point at a profile that has not been saved yet.
             DS = db.LoadData(qry);
             DT = DS.Tables[0];
+            DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
             // The TableName is set after loading, so DoCommit can see which database table the
             // rows belong to.
             DT.TableName = "Profile";
             dsets[0] = DS;
             if (DT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show("Zapytanie nie znalazło żadnego profilu", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            filter = ""; // the child loads of the found profile take no profile filter
 
 
 
@@ -481,7 +482,7 @@ namespace MelviRia
             EndQuery();  // Bez komitowania
             callbackLoadData(gridName);
             // Re-runs the Enter handler of the current grid so the navigator and buttons rebind to
-            // the freshly loaded table; ppGridView has no case here and is not rebound.
+            // the freshly loaded table.
             callbackGridEnter(null, null);
         }
 
@@ -816,7 +817,9 @@ namespace MelviRia
                 objs[1] = loaded_pro_id;
                 objs[2] = db.dRow.Cells["id"].Value.ToString();
                 objs[3] = db.dRow.Cells["dsp"].Value.ToString();
+                ppGridView.DataSource = null; // Mono: the first row put into an empty list is not shown
                 ppDT.Rows.Add(objs);
+                ppGridView.DataSource = ppBindingSource;
             }
         }
 

@@ -38,7 +38,7 @@ namespace MelviRia
     private string m_aparat = "select masz_id id,masz_nazwa dsp from maszyny where masz_status='T' ";
     
     //Wyłączenie pytania o zapisanie
-    private bool dont_ask = true;
+    private bool dont_ask = false;
 
         public QcKatForm()
         {
@@ -450,7 +450,7 @@ namespace MelviRia
             return false;
         }
 
-        private bool Commit(bool data_refresh)
+        private bool Commit(bool data_refresh, bool tests_only = false)
         {
             this.Validate();
             badBindingSource.EndEdit(); // Mono: Validate() zostawia wiersz badania w edycji, niezapisany
@@ -460,7 +460,7 @@ namespace MelviRia
             foreach (DataSet DS in dsets)
             {
             
-                if (DS.HasChanges())
+                if (DS.HasChanges() && (!tests_only || DS == badDS))
                 {
                 	// Sample results are written as an analyser series before the row changes are
                 	// saved. The dsp_wynik column is only a blank placeholder in the select, so
@@ -525,6 +525,7 @@ namespace MelviRia
             if (data_refresh)
             {
                 callbackLoadData(current_grid.Name);
+                callbackGridEnter(null, null);
             }
 
             return retv;
@@ -594,6 +595,7 @@ namespace MelviRia
         private bool CanContinue(bool data_refresh)
         {
             this.Validate();
+            atBindingSource.EndEdit(); badBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
             if (AnyHasChanges() && !read_only  && !dont_ask)
             {
                 DialogResult res = Commo.AskCommit(m_caption);
@@ -608,9 +610,11 @@ namespace MelviRia
         {
         	// The prompt is skipped while dont_ask is set, which includes the reload done by
         	// ExecuteQuery.
+        	badBindingSource.EndEdit(); // Mono: leaving the grid leaves its row in edit, unsaved
         	if (badDS.HasChanges() && !dont_ask)
         	{
-        		if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
+        		// Tylko badania: zapis listy kontrolek odświeżyłby siatkę, w której właśnie zmienia się wiersz.
+        		if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false, true);
         	}
         	if (this.loaded_qc_id.Length == 0)
         	{
@@ -665,6 +669,7 @@ namespace MelviRia
             if (DT.Rows.Count == 0 && filter.Length > 0)
                 MessageBox.Show("Zapytanie nie znalazło żadnej kontrolki", "Brak danych",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            filter = ""; // the tests of the found control take no control filter
             atBindingSource.DataSource = DT;
             dbNavigator.BindingSource = atBindingSource;
             dataGridView1.DataSource = atBindingSource;

@@ -132,6 +132,18 @@ namespace MelviRia.Tests
                     pick("2");
                     OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
                     Assert.Equal("2:g/dl:0,3:7,0:10", t.Scalar("select group_concat(qcbad_bad_id||':'||qcbad_unit||':'||qcbad_sd||':'||qcbad_nom||':'||qcbad_gdb,';') from kontrolki_badania where qcbad_qc_id=3"));
+                    // A changed SD is asked about when another control is chosen, and Yes stores it, also
+                    // while the control's own name is changed.
+                    foreach (var edit in new[] { Tuple.Create(g, "qcbad_sd", "0,6"), Tuple.Create(k, "qc_nazwa", "Stara") })
+                    {
+                        var row = (System.Data.DataRowView)edit.Item1.CurrentRow.DataBoundItem;
+                        row.BeginEdit(); // as Mono's grid leaves a row typed into
+                        row[edit.Item2] = edit.Item3;
+                    }
+                    Assert.Single(Dialogs.Answer(() => Click(k, "qc_nazwa", 0), DialogResult.Yes));
+                    Assert.Equal("0,6", t.Scalar("select qcbad_sd from kontrolki_badania where qcbad_qc_id=3"));
+                    OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
+                    Assert.Equal("Stara", t.Scalar("select qc_nazwa from kontrolki where qc_id=3"));
                     f.Close();
                 }
                 using (var f = open())
