@@ -28,6 +28,11 @@ namespace MelviRia
             g.RowLeave += new DataGridViewCellEventHandler(Grid_RowLeave);
             g.RowsRemoved -= new DataGridViewRowsRemovedEventHandler(Grid_RowsRemoved);
             g.RowsRemoved += new DataGridViewRowsRemovedEventHandler(Grid_RowsRemoved);
+            // A list of one row bound before Grid_RowEnter was attached (the first load) was entered as
+            // its "*" row (see Reenter), so it is entered again; on later loads this is a second entry.
+            BindingSource bs = g.DataSource as BindingSource;
+            if (bs != null && bs.Count == 1 && g.CurrentCell != null && !g.CurrentRow.IsNewRow)
+                Reenter(g, new DataGridViewCellEventArgs(g.CurrentCell.ColumnIndex, g.CurrentCell.RowIndex));
         }
 
         /// <summary>The navigator's "+" moves to the "*" row of the grid its BindingSource serves.</summary>
@@ -96,9 +101,19 @@ namespace MelviRia
         {
             DataGridView g = (DataGridView)sender;
             BindingSource bs = g.DataSource as BindingSource;
+            if (bs != null && e.RowIndex < bs.Count && g.Rows[e.RowIndex].IsNewRow) Reenter(g, e);
             if (bs == null || !bs.AllowNew || e.RowIndex < bs.Count || !g.Rows[e.RowIndex].IsNewRow) return;
             AllowNew(bs, false); // the grid then skips its own AddNew
             g.BeginInvoke(new AddCallback(Add), g, e.ColumnIndex);
+        }
+
+        // Mono: binding a list of one row enters that row before the "*" row is put after it, so it is
+        // taken for the "*" row and its cells read null. The "*" row is put in now and the row entered again.
+        private static void Reenter(DataGridView g, DataGridViewCellEventArgs e)
+        {
+            typeof(DataGridView).GetMethod("PrepareEditingRow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { false, false });
+            if (!g.Rows[e.RowIndex].IsNewRow)
+                typeof(DataGridView).GetMethod("OnRowEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { e });
         }
 
         private static void Add(DataGridView g, int col)

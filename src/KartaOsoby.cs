@@ -857,6 +857,7 @@ namespace MelviRia
 
         public void badLoadData()
         {
+            badBindingSource.EndEdit(); // Mono: leaving the grid leaves its row in edit, unsaved
             if (badDS.HasChanges())
             {
                 if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);

@@ -259,6 +259,7 @@ namespace MelviRia
 
         private void atLoadData()
         {
+            atBindingSource.EndEdit(); // Mono: leaving the grid leaves its row in edit, unsaved
             if (atDS.HasChanges() && Commo.AskCommitNoCancel(m_caption) == DialogResult.Yes) Commit(false);
             db.ClrParams();
             db.AddParam("@p_id", loaded_p_id);

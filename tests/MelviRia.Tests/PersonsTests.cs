@@ -65,6 +65,33 @@ namespace MelviRia.Tests
             }
         }
 
+        // Kontrahenci from the menu: a NIP typed, left in row edit as Mono's grid leaves it, is asked about
+        // when another contractor is chosen, and Yes stores it.
+        [Fact]
+        public void AttributeTypedForAContractorIsAskedAboutWhenAnotherIsChosen()
+        {
+            using (var t = new TestDb())
+            {
+                Sql(t.db, "insert into atrybuty(at_symbol,at_nazwa,at_typ,at_poziom,at_druk,at_status) values('NIP','NIP','TEXT','K','N','T')",
+                    "insert into kontrahenci(k_symbol,k_nazwa,k_status) values('SZP','Szpital','T')",
+                    "insert into kontrahenci(k_symbol,k_nazwa,k_status) values('TRZ','Trzeci','T')",
+                    "insert into kontrahenci_at(kt_k_id,kt_at_id,kt_val) select k_id,at_id,k_id||k_id||k_id from kontrahenci,atrybuty where at_symbol='NIP'");
+                MainForm m = StartTests.Start();
+                try
+                {
+                    ((ToolStripMenuItem)Get(m, "kontrahenciToolStripMenuItem")).PerformClick();
+                    KartaOsoby f = KartaOsoby.GetKartaOsobyInstance();
+                    var k = (DataGridView)Get(f, "dataGridView1");
+                    var v = (DataRowView)((DataGridView)Get(f, "badGridView")).Rows[0].DataBoundItem;
+                    v.BeginEdit();
+                    v["kt_val"] = "999";
+                    Assert.Single(Dialogs.Answer(() => QcTests.Click(k, "k_nazwa", 1), DialogResult.Yes));
+                    Assert.Equal("1 999,2 222", t.Scalar("select group_concat(kt_k_id||' '||kt_val) from (select * from kontrahenci_at order by kt_k_id)"));
+                }
+                finally { StartTests.Stop(m); }
+            }
+        }
+
         [Fact]
         public void PersonIsSavedWithTheDoctorFlagAndTheLekModeListsDoctorsOnly()
         {

@@ -6,6 +6,31 @@ namespace MelviRia.Tests
 {
     public class ProfileTests
     {
+        // Katalogi -> Profile with one profile. Mono enters the only row of a list before its "*" row is in,
+        // and it was taken for the "*" row: its tests did not show, and F12 failed.
+        [Fact]
+        public void SingleProfileOpenedFromTheMenuShowsItsTestsAndF12ReloadsThem()
+        {
+            using (var t = new TestDb())
+            {
+                t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(1,'GLU','Glukoza','T')");
+                t.db.NonQuery("insert into profile(pro_lp,pro_symbol,pro_nazwa,pro_typ,pro_status) values(1,'GLIK','Glikemia','PROFIL','T')");
+                t.db.NonQuery("insert into badania_profile(bp_pro_id,bp_bad_id) values(1,1)");
+                MainForm m = StartTests.Start();
+                try
+                {
+                    Ui.Get<ToolStripMenuItem>(m, "profileToolStripMenuItem").PerformClick();
+                    ProfileForm f = ProfileForm.GetProfileFormInstance();
+                    var bad = (DataGridView)f.Controls.Find("badGridView", true)[0];
+                    Assert.True(bad.Enabled);
+                    Assert.Equal("GLU", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
+                    OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F12);
+                    Assert.Equal("GLU", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
+                }
+                finally { StartTests.Stop(m); }
+            }
+        }
+
         [Fact]
         public void TestsOfTheChosenProfileAreShownWhenProfilesAreSwitchedAndWhenOneIsAdded()
         {

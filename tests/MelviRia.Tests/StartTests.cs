@@ -9,7 +9,7 @@ namespace MelviRia.Tests
 {
     public class StartTests
     {
-        private static MainForm Start()
+        internal static MainForm Start()
         {
             var f = new MainForm();
             f.Show();
@@ -18,7 +18,7 @@ namespace MelviRia.Tests
         }
 
         // Closes the child windows as MainForm's own closing does, without asking to exit.
-        private static void Stop(MainForm f)
+        internal static void Stop(MainForm f)
         {
             foreach (Form c in f.MdiChildren) c.Close();
             f.Dispose();
