@@ -13,9 +13,7 @@ namespace MelviRia.Tests
         {
             using (var t = new TestDb())
             {
-                t.db.NonQuery("insert into badania(bad_lp,bad_symbol,bad_nazwa,bad_status) values(1,'GLU','Glukoza','T')");
-                t.db.NonQuery("insert into profile(pro_lp,pro_symbol,pro_nazwa,pro_typ,pro_status) values(1,'GLIK','Glikemia','PROFIL','T')");
-                t.db.NonQuery("insert into badania_profile(bp_pro_id,bp_bad_id) values(1,1)");
+                OrderTests.Catalogue(t); // the one profile MOCZ, with its test PH
                 MainForm m = StartTests.Start();
                 try
                 {
@@ -23,9 +21,9 @@ namespace MelviRia.Tests
                     ProfileForm f = ProfileForm.GetProfileFormInstance();
                     var bad = (DataGridView)f.Controls.Find("badGridView", true)[0];
                     Assert.True(bad.Enabled);
-                    Assert.Equal("GLU", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
+                    Assert.Equal("PH", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
                     OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F12);
-                    Assert.Equal("GLU", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
+                    Assert.Equal("PH", bad.Rows[0].Cells["dsp_bad_symbol"].Value);
                 }
                 finally { StartTests.Stop(m); }
             }
