@@ -1071,12 +1071,12 @@ namespace MelviRia {
      any_changes = true;
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     cmds.Add("commit");
     Commo.LogDbg("DoCommitZlBad");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
 
@@ -1103,12 +1103,12 @@ namespace MelviRia {
      any_changes = true;
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     cmds.Add("commit");
     Commo.LogDbg("DoCommitZlPro");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
   public bool DoCommitWyn(DataSet DS, string tab, string pref, string ser_id) {
@@ -1166,12 +1166,12 @@ namespace MelviRia {
      }
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     cmds.Add("commit");
     Commo.LogDbg("DoCommitWyn");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
   public bool DoCommitAsk(DataSet DS,  string v_sk_id) {
@@ -1324,7 +1324,15 @@ namespace MelviRia {
       }else {
        SQLiteCommand sql_cmd = con.CreateCommand();
        sql_cmd.CommandText = c;
-       sql_cmd.ExecuteNonQuery();
+       try {
+        sql_cmd.ExecuteNonQuery();
+       } catch (Exception) {
+        if (!con.AutoCommit) {
+         sql_cmd.CommandText = "rollback";
+         sql_cmd.ExecuteNonQuery();
+        }
+        throw;
+       }
       }
      }
     }
@@ -1391,12 +1399,12 @@ namespace MelviRia {
      }
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     cmds.Add("commit");
     Commo.LogDbg("DoCommitP");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
 
@@ -1442,12 +1450,12 @@ namespace MelviRia {
      }
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     Commo.LogDbg("DoCommit");
     cmds.Add("commit");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
 
@@ -1564,12 +1572,12 @@ namespace MelviRia {
      }
     }
    }
-   DS.AcceptChanges();
    if (any_changes) {
     Commo.LogDbg("DoCommit");
     cmds.Add("commit");
     vl = ExecuteCommandList(cmds, true);
    }
+   DS.AcceptChanges();
    return vl;
   }
 

@@ -166,6 +166,16 @@ namespace MelviRia.Tests
                 List<string> seen = Dialogs.Answer(() => Key(f, Keys.F4), DialogResult.OK);
                 Assert.Contains("Kolumna ko_symbol nie moża być pusta!", seen[0]);
                 Assert.Equal("0", t.Scalar("select count(*) from konfig where ko_wartosc='1'"));
+
+                // A row stored before a refused one goes back with it; the edits stay to be corrected.
+                DataTable tab = ((DataView)Rows(f).List).Table;
+                tab.Select("ko_wartosc='1'")[0]["ko_symbol"] = "NOWY";
+                AddRow(f, "ko_symbol", "AUTO", "ko_wartosc", "2");
+                Assert.Contains("UNIQUE", Dialogs.Answer(() => Key(f, Keys.F4), DialogResult.OK)[0]);
+                Assert.Equal("0", t.Scalar("select count(*) from konfig where ko_symbol='NOWY'"));
+                tab.Select("ko_wartosc='2'")[0]["ko_symbol"] = "INNY";
+                Assert.Empty(Dialogs.Answer(() => Key(f, Keys.F4), DialogResult.OK));
+                Assert.Equal("AUTO=N;NOWY=1;INNY=2", t.Scalar("select group_concat(ko_symbol||'='||ko_wartosc,';') from (select * from konfig where ko_id>4 order by ko_id)"));
                 Dialogs.Answer(() => f.Close(), DialogResult.No);
             }
         }
