@@ -2157,7 +2157,7 @@ namespace MelviRia {
     ClrParams();
     AddParam("@v_sk_id", v_sk_id);
     string s=SelectString("select sk_status from skierowania where sk_id= ?");
-    if (s.StartsWith("Q")) return;
+    if (s.StartsWith("Q")) { if (!multi) return; continue; }
 
     ClrParams();
     AddParam("@v_sk_id", v_sk_id);

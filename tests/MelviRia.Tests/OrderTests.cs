@@ -201,6 +201,12 @@ namespace MelviRia.Tests
                 Assert.Empty(seen);
                 Assert.True(image(2));
                 Assert.False(image(3));
+
+                // A batch print skips an order under quality control and prints the orders after it.
+                string qc = t.db.InsertSk("", "2000-01-01 00:00:00", "99", "Q", "", "");
+                foreach (string file in Directory.GetFiles(Path.GetTempPath(), "*IMP2.PNG")) File.Delete(file);
+                Assert.Empty(Dialogs.Answer(() => t.db.PrintAll(" sk_id in (" + qc + "," + sk + ")", "", ""), DialogResult.OK));
+                Assert.True(image(2));
             }
         }
 
