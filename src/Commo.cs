@@ -460,7 +460,7 @@ namespace MelviRia
             public static bool CheckIp(string data)
             {
                 bool ret = true;
-                string pattern = @"\b(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b";
+                string pattern = @"^(?:(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.){3}(?:25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$";
                 System.Text.RegularExpressions.Regex rx = new System.Text.RegularExpressions.Regex(pattern);
                 ret = rx.IsMatch(data);
                 if (!ret)
@@ -584,12 +584,12 @@ namespace MelviRia
                 // The trim runs after the length check, so padded input is capitalised from its
                 // first non-blank character.
                 string str = i.ToLower().Trim();
+                if (str.Length == 0) return str;
                 str = str.Substring(0, 1).ToUpper() + str.Substring(1);
 
-                if (str.Contains("-"))
+                if (str.Contains("-") && str.IndexOf("-") < str.Length - 1)
                 {
                     int l = str.IndexOf("-");
-                    // A trailing hyphen, as in "ab-", makes this Substring throw.
                     str = str.Substring(0, l + 1) + str.Substring(l + 1, 1).ToUpper() + str.Substring(l + 2);
                 }
 

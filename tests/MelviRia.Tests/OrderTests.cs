@@ -286,5 +286,12 @@ namespace MelviRia.Tests
             }, DialogResult.OK, DialogResult.OK);
             Assert.Equal(2, seen.Count);
         }
+
+        [Fact]
+        public void InitCapOfBlanksIsEmpty()
+        {
+            Assert.Equal("", Commo.InitCap("  "));
+            Assert.Equal("Kowalska-Nowak", Commo.InitCap(" KOWALSKA-NOWAK "));
+        }
     }
 }
