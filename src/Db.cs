@@ -2458,9 +2458,11 @@ namespace MelviRia {
            PrintHeader(v_sk_id, ref ck, ref x, ref y, str, multi, first_sk);
            x = 10;
           }
+          img.Dispose(); z.Dispose();
           continue;
          }
          x = x + (int)wi+10;
+         img.Dispose(); z.Dispose();
         }
         x = 10;
         y += (int)high;

@@ -102,7 +102,7 @@ namespace MelviRia
                 string fn = "logo.png";
                 was_logo = true;
                 if (File.Exists(fn))
-                    e.Graphics.DrawImage(Image.FromFile(fn), 10 + margin, 10);
+                    using (Image logo = Image.FromFile(fn)) e.Graphics.DrawImage(logo, 10 + margin, 10);
             }
 
             List<Label> rp = new List<Label>();
@@ -123,7 +123,7 @@ namespace MelviRia
                 {
                     if (File.Exists(_text))
                     {
-                        e.Graphics.DrawImage(Image.FromFile(_text), lab.Left, lab.Top, lab.Width, lab.Height);
+                        using (Image img = Image.FromFile(_text)) e.Graphics.DrawImage(img, lab.Left, lab.Top, lab.Width, lab.Height);
                         // White rectangles drawn at offsets -4..2 cover the edges of the stretched
                         // image.
                         for (int x = -4; x <= 2; x++)

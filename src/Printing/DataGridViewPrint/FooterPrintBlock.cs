@@ -37,7 +37,7 @@ namespace Printing.DataGridViewPrint
             // KeyNotFoundException.
             g.DrawString(string.Format("Str {0} z {1}", codes[CodeEnum.CurrentPage], codes[CodeEnum.PageCount]),
                             font,
-                            new SolidBrush(System.Drawing.Color.Black),
+                            Brushes.Black,
                             base.Rectangle,
                             stringFormat);
         }

@@ -64,7 +64,7 @@ namespace Printing.DataGridViewPrint
             stringFormat.Alignment = StringAlignment.Center;            
             g.DrawString(tit,
                             font,
-                            new SolidBrush(System.Drawing.Color.Black),
+                            Brushes.Black,
                             base.Rectangle,
                             stringFormat);
         }
