@@ -2507,10 +2507,9 @@ namespace MelviRia {
      for (string sl=sr.ReadLine();sl!=null;sl=sr.ReadLine()) {
       if (lds.Length > 0) lds = lds + " ";
       lds = lds + sl.TrimEnd();
-      if (lds.Contains(";")) {
-       lds = lds.Substring(0, lds.IndexOf(";"));
-       lst.Add(lds);
-       lds = "";
+      while (lds.Contains(";")) {
+       lst.Add(lds.Substring(0, lds.IndexOf(";")));
+       lds = lds.Substring(lds.IndexOf(";") + 1);
       }
      }
      }
