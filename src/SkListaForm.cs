@@ -607,7 +607,7 @@ namespace MelviRia {
 						{
 							ok = db.DoCommit(ds, "wyn_");
 						}
-						catch (Exception) { }
+						catch (Exception ex) { ok = false; Commo.Err(ex.Message); }
 						if (ok) ch_kp = true;
 					}
 					else if (ds == skDS)
@@ -616,7 +616,7 @@ namespace MelviRia {
 						{
 							ok = db.DoCommit(ds, "sk_");
 						}
-						catch (Exception) { }
+						catch (Exception ex) { ok = false; Commo.Err(ex.Message); }
 					}
 					if (ok) ds.AcceptChanges(); else ds.RejectChanges();
 				}
@@ -2520,6 +2520,7 @@ namespace MelviRia {
 			{
 				if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
 			}
+			loaded_sk_id = ""; loaded_ps_id = ""; // the grid holds the results of the other mode
 			wynLoadData();
 		}
 
@@ -2625,7 +2626,7 @@ namespace MelviRia {
 			if (queryMode) return;
 			string nazwiska = filtrNazwiskoTextBox.Text.Replace("'", "''");
 			string imiona = filtrImieTextBox.Text.Replace("'", "''");
-			string nr = filtrNrTextBox.Text;
+			string nr = filtrNrTextBox.Text.Replace("'", "''");
 			string kk = filtrKontrahentTextBox.Text.Replace("'", "''");
 			string pesel = FiltrPeselTextBox.Text.Replace("'", "''");
 			string poll="";
@@ -2643,7 +2644,7 @@ namespace MelviRia {
 			if (nr.Length > 0) 
 			{
 				if (poll.Length>0) poll+=" and ";
-				poll+="sk_nr = "+nr;
+				poll+="Convert(sk_nr, 'System.String') = '"+nr+"'";
 			}
 			if (kk.Length > 0) 
 			{

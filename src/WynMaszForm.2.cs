@@ -320,7 +320,7 @@ namespace MelviRia
 						// wyniki nie mogą powodować checkCommit zwrotnego
 						try {
 						is_ok = db.DoCommit(ds1,"wyn_");
-						} catch (Exception) {}
+						} catch (Exception ex) {is_ok = false;Commo.Err(ex.Message);}
 						if (is_ok) new_res = true; // serię badanie można zakończyć
 					}
 					else is_ok = db.DoCommit(ds1);
@@ -1124,6 +1124,7 @@ namespace MelviRia
 		{
 			wynGridView.Focus();
 			int RowIndex = wynGridView.Rows.Count-2;
+			if (RowIndex < 0) return;
 			wynGridView.CurrentCell = wynGridView.Rows[RowIndex].Cells["wyn_liczba"];
 			ListBadan(RowIndex);
 		}

@@ -86,6 +86,15 @@ namespace MelviRia.Tests
                 f.serLoadData();
                 Assert.Equal(1, ser.Rows.Count);
                 Assert.Equal("=18,4;WBC=7,2;", Results(wyn));
+
+                // Approved results that another program's lock on lab.db keeps from being saved are not taken as saved.
+                using (t.Locked())
+                {
+                    Click(f, "zaznaczButton_Click");
+                    Assert.Contains("locked", string.Join("\n", Dialogs.Answer(() => Click(f, "saveButton_Click"), DialogResult.OK)));
+                }
+                Assert.Equal("N|P", t.Scalar("select group_concat(distinct wyn_status)||'|'||sk_status from wyniki,serie,probki,skierowania" +
+                    " where wyn_ser_id=ser_id and ser_prb_id=prb_id and prb_sk_id=sk_id and prb_sid='12345'"));
                 f.Close();
             }
         }

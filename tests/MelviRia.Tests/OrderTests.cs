@@ -172,6 +172,26 @@ namespace MelviRia.Tests
                 var seen = Dialogs.Answer(() => Key(f, "SkListaForm_KeyDown", Keys.F4), DialogResult.Yes);
                 Assert.Contains("Zatwierdzić całość zlecenia?", string.Join("\n", seen));
                 Assert.Equal("T", t.Scalar("select sk_status from skierowania where sk_id=" + sk));
+
+                // Sub-results of the first position, then all results again; a number filter that is no number finds nothing.
+                var sub = (CheckBox)f.Controls.Find("filtrCheckBox", true)[0];
+                sub.Checked = true;
+                Assert.Equal(1, g.Rows.Count);
+                sub.Checked = false;
+                Assert.Equal(3, g.Rows.Count);
+                var nr = (TextBox)f.Controls.Find("filtrNrTextBox", true)[0];
+                nr.Text = "1a";
+                Assert.Equal(0, ((DataGridView)f.Controls.Find("skGridView", true)[0]).Rows.Count);
+                nr.Text = "";
+
+                // A save that another program's lock on lab.db refuses is told to the user.
+                using (t.Locked())
+                {
+                    type(0, "15");
+                    seen = Dialogs.Answer(() => Key(f, "SkListaForm_KeyDown", Keys.F4), DialogResult.OK);
+                }
+                Assert.Contains("locked", string.Join("\n", seen));
+                Assert.Equal("12,5", t.Scalar("select wyn_liczba from wyniki where wyn_bad_id=1"));
                 f.Close();
             }
         }

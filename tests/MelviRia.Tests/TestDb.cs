@@ -1,5 +1,7 @@
 using System;
+using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 // The program works in its current folder (lab.db, runme.sql), so the tests run one at a time.
@@ -33,6 +35,17 @@ namespace MelviRia.Tests
         {
             foreach (object o in v) db.AddParam(o.ToString());
             db.SelectString(sql);
+        }
+
+        // Another program's write lock on lab.db until the result is disposed; the Db waits a second for it.
+        public SQLiteConnection Locked()
+        {
+            typeof(Db).GetField("con_str", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(db, "Data Source=lab.db;Default Timeout=1");
+            db.ConnectCurrentBase();
+            var c = new SQLiteConnection("Data Source=lab.db");
+            c.Open();
+            new SQLiteCommand("begin immediate", c).ExecuteNonQuery();
+            return c;
         }
 
         public void Dispose()
