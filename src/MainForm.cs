@@ -767,15 +767,16 @@ namespace MelviRia
             // arguments.
             rightsForm.SetDb(db,"",false,false, "select * from konfig", "konfig", " order by ko_symbol", "Parametry konfiguracyjne");
             rightsForm.ShowDialog();
+            rightsForm.Dispose();
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Only PNG files in the temp folder whose names start with "IMP" are removed, and only
             // at the top level. Files from other programs with the same prefix are removed too. A
-            // locked file throws here, after the form is already closed.
+            // locked file is left.
             string[] filePaths = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "IMP*.PNG", System.IO.SearchOption.TopDirectoryOnly);
-            foreach (string filePath in filePaths) { System.IO.File.Delete(filePath); }
+            foreach (string filePath in filePaths) { try { System.IO.File.Delete(filePath); } catch (Exception) { } }
             Commo.LogDbg("Zamknięta  główna forma");
         }
 

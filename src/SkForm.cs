@@ -390,7 +390,7 @@ namespace MelviRia
                 if (dr == DialogResult.Yes)
                 {
                     InsertSk();
-                    Commit(refresh);
+                    if (!Commit(refresh)) return false;
                 }
             }
             return true;
@@ -746,6 +746,7 @@ namespace MelviRia
  
         private void ListaKontrahentow()
         {
+            db.dRow = null;
             string s="select k_id id,k_symbol dsp,k_nazwa nazwa from kontrahenci where k_status='T'";
             string s2 = db.SelectString(s);
             if (s2.Length == 0) return;

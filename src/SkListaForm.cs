@@ -2195,6 +2195,7 @@ namespace MelviRia {
 				SkForm f = new SkForm();
 				f.SetDb(db, cur_sk_id, read_only);
 				f.ShowDialog();
+				f.Dispose();
 				skLoadData();
 				psLoadData();
 				wynLoadData();

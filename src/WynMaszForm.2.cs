@@ -1272,7 +1272,7 @@ namespace MelviRia
 
     void imgLoadData()
     {
-      splitContainer2.Panel2.Controls.Clear();
+      while (splitContainer2.Panel2.Controls.Count > 0) splitContainer2.Panel2.Controls[0].Dispose();
       db.ClrParams();
       db.AddParam("@cur_ser_id",cur_ser_id);
       string sql1 =
