@@ -35,7 +35,9 @@ namespace MelviRia
             if (!inside_packet)
             {
                 // sprawdzamy czy w buforze jest STX
-                if (buff.Contains(STX))
+                // A stray STX without the frame start after it is dropped, and the next STX is
+                // checked at once.
+                while (!inside_packet && buff.Contains(STX))
                 {
                     pos = buff.IndexOf(STX);
                     // Index pos+6 must exist before it is read; with fewer chars the start check
@@ -54,7 +56,9 @@ namespace MelviRia
                             // later discarded by OnTimeout.
                             StartTimeOut();
                         }
+                        else buff = buff.Substring(pos + 1);
                     }
+                    else break;
                 }
             }
 

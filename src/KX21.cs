@@ -31,7 +31,9 @@ namespace MelviRia
             int pos;
             if (!inside_packet)
             {
-                if (buff.Contains(Protocol.STX))
+                // A stray STX without the frame start after it is dropped, and the next STX is
+                // checked at once.
+                while (!inside_packet && buff.Contains(Protocol.STX))
                 {
                     pos = buff.IndexOf(Protocol.STX);
                     // Both '/' checks need the characters at pos+3 and pos+6, so the buffer must
@@ -47,7 +49,9 @@ namespace MelviRia
                             inside_packet = true;
                             StartTimeOut();
                         }
+                        else buff = buff.Substring(pos + 1);
                     }
+                    else break;
                 }
             }
 
@@ -225,45 +229,45 @@ namespace MelviRia
 
                 // Each following character marks a discriminator position, drawn as a black
                 // vertical line from 0 to 255.
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     wbc_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     wbc_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     wbc_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 // One position between the WBC and RBC markers is skipped.
                 pos += 2;
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     rbc_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
                 // The second RBC marker is drawn only when it is non-zero.
-                if (pos <= n && buff[pos] > 0)
+                if (pos < n && buff[pos] > 0)
                 {
                     int val = buff[pos];
                     rbc_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     plt += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
-                if (pos <= n)
+                if (pos < n)
                 {
                     int val = buff[pos];
                     plt += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";

@@ -34,6 +34,7 @@ namespace MelviRia
         private bool _IsActive = false;
 
         private static string _Buffer;
+        private static object sync = new object();
 
         public TcpClient(string adr, int port)
         {
@@ -42,17 +43,18 @@ namespace MelviRia
         }
 
         /// <summary>
-        /// Blocks until data arrives. A zero-byte read (the peer closed) only sleeps 50 ms, so the
-        /// loop keeps spinning.
+        /// Blocks until data arrives. A zero-byte read (the peer closed) or a failed one (reset, or the
+        /// socket closed by Disconnect) marks the connection down, so the next Send connects again.
         /// </summary>
         private static void Receive()
         {
             int recv = 0;
             Byte[] data = new Byte[2048];
-            recv = s.Receive(data, data.Length, 0);
-            _Buffer += Encoding.ASCII.GetString(data, 0, recv);
+            try { recv = s.Receive(data, data.Length, 0); }
+            catch (Exception) { c_connect = false; }
+            lock (sync) _Buffer += Encoding.ASCII.GetString(data, 0, recv);
             if (recv > 0) Commo.LogDbg("Odebrano: " + _Buffer);
-            else Thread.Sleep(50);
+            else { c_connect = false; Thread.Sleep(50); }
         } // Receive
 
         public void Connect()
@@ -137,6 +139,8 @@ namespace MelviRia
             if (!_IsActive)
             {
                 Thread thread = new Thread(this.ClientThread);
+                // In the background, so closing the program does not wait for it.
+                thread.IsBackground = true;
                 _IsActive = true;
                 thread.Start();
             }
@@ -163,15 +167,17 @@ namespace MelviRia
             {
                 _IsActive = false;
             }
+            // Closing the socket ends a Receive that is waiting, so the client thread stops.
+            Disconnect();
         }
 
         /// <summary>
-        /// Returns and clears everything received so far; the lock is on the current string object,
-        /// which the receive thread replaces.
+        /// Returns and clears everything received so far; the receive thread appends under the same
+        /// lock.
         /// </summary>
         public string ReadExisting()
         {
-            lock(_Buffer)
+            lock(sync)
             {
                 string t = _Buffer;
                 _Buffer = "";

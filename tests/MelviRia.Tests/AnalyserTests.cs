@@ -123,6 +123,9 @@ namespace MelviRia.Tests
             yield return new object[] { 4, new[] { PCE210 }, false, "WBC=7,2", "PCT=0,223", 21, "42|42|2024-03-12 09:05:00" };
             yield return new object[] { 5, CLINITEK, true, "PH=6", "SG=1,015", 3, "S123|S123|" };
             yield return new object[] { 6, new[] { ENQ, BC2300 }, true, "WBC=7,2", "HGB=138", 22, "123|123|2024-03-15 09:30:45" };
+            // A stray STX (line noise) before the frame is passed over.
+            yield return new object[] { 1, new[] { STX + "x" + KX21 }, true, "WBC=7,2", "P-LCR=18,4", 22, "12345|12345|2024-03-12 09:05:00" };
+            yield return new object[] { 3, new[] { STX + "x" + K4500 }, true, "WBC=7,2", "RBC=4,52", 22, "12345|12345|2024-03-12 09:05:00" };
         }
 
         [Theory]
@@ -183,6 +186,49 @@ namespace MelviRia.Tests
                 Assert.Equal("22", Wait(t, "select count(*) from wyniki", "22"));
                 Assert.Equal("Q|Q|1", Exec(t, "select sk_status||'|'||ser_status||'|'||qcsk_qc_id from skierowania,probki,serie,kontrolki_skierowania" +
                     " where prb_sk_id=sk_id and ser_prb_id=prb_id and qcsk_sk_id=sk_id"));
+            }
+        }
+
+        /// <summary>With DEVIP and DEVPORT set, the ACK goes over the program's own link to that address.</summary>
+        [Fact]
+        public void TheAckGoesToTheDeviceAddressAgainAfterAResetAndARestartClosesThatLink()
+        {
+            using (var t = new TestDb())
+            {
+                int port = Setup(t, 2, "WBC");
+                var dev = new TcpListener(IPAddress.Loopback, 0);
+                dev.Start();
+                Exec(t, "insert into protokoly_at(dev_masz_id,dev_prot_id,dev_at_id,dev_val) values(1,2,12,'127.0.0.1'),(1,2,13,@d)", "@d", ((IPEndPoint)dev.LocalEndpoint).Port);
+                Devices.Activate(t.db);
+                Func<Socket> ack = () =>
+                {
+                    using (var s = Connect(port)) Send(s, new[] { K1000 }, false);
+                    Assert.True(dev.Server.Poll(5000000, SelectMode.SelectRead));
+                    var c = dev.AcceptSocket();
+                    c.ReceiveTimeout = 5000;
+                    var b = new byte[1];
+                    Assert.Equal(1, c.Receive(b));
+                    Assert.Equal(6, b[0]);
+                    return c;
+                };
+                // The device resets the link while the program reads it (its first read comes 5 s after
+                // the start): the program goes on and links again for the next ACK.
+                var first = ack();
+                Thread.Sleep(5500);
+                first.LingerState = new LingerOption(true, 0);
+                first.Close();
+                Thread.Sleep(200);
+                using (var c = ack())
+                {
+                    // The new link is read: a frame sent over it is taken and acknowledged there.
+                    c.ReceiveTimeout = 10000;
+                    Assert.Equal("\u0006", Send(c, new[] { K1000 }, true));
+                    Assert.Equal("51", Wait(t, "select count(*) from wyniki", "51"));
+                    // A restart closes the link, so the thread waiting on it ends.
+                    Devices.Activate(t.db);
+                    Assert.Equal(0, c.Receive(new byte[1]));
+                }
+                dev.Stop();
             }
         }
 
