@@ -269,7 +269,11 @@ namespace MelviRia
 
                     if (!found)
                         if (MessageBox.Show("Port " + comboBox1.Text + " nie istnieje! Czy na pewno pozostawić tę wartość w konfiguracji?", "Ostrzeżenie", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                        {
+                            // The form stays open, so a later close by Esc or the frame keeps the old value.
                             e.Cancel = true;
+                            esc = true;
+                        }
                 }
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -10,7 +11,7 @@ namespace MelviRia.Tests
     public class DevicesFormTests
     {
         // Seeded attribute ids of the analyser settings read by DriverCore (runme.sql).
-        const int CONTYPE = 2, IP = 10, PORT = 11;
+        const int CONTYPE = 2, COM = 3, IP = 10, PORT = 11;
 
         static object Call(object o, string method, params object[] args)
         {
@@ -154,6 +155,28 @@ namespace MelviRia.Tests
                 Assert.Contains("nie jest prawidłową liczbą całkowitą", Assert.Single(Edit(f, PORT, "50x1")));
                 Assert.Equal("", Setting(f, IP));
                 Assert.Equal("", Setting(f, PORT));
+                // A missing port confirmed by F4, kept open by No to the warning, then closed by Esc and Yes.
+                var answers = new Queue<DialogResult>(new[] { DialogResult.No, DialogResult.Yes });
+                var timer = new Timer { Interval = 50 };
+                Form answered = null;
+                timer.Tick += (s, e) =>
+                {
+                    var open = Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList();
+                    Form m = open.FirstOrDefault(x => !(x is EditorForm)) ?? open.FirstOrDefault();
+                    if (m == null || m == answered) return;
+                    if (!(m is EditorForm)) { answered = m; m.DialogResult = answers.Dequeue(); }
+                    // Pressed after the tick, so the warning's loop does not run inside it (Mono times no tick then).
+                    else if (answers.Count == 2) { m.Controls["comboBox1"].Text = "COM9"; m.BeginInvoke((Action)(() => Key(m, Keys.F4))); }
+                    else m.BeginInvoke((Action)(() => Key(m, Keys.Escape)));
+                };
+                timer.Start();
+                DataGridView g = f.grids[1];
+                int i = 0;
+                while (Convert.ToInt32(((DataRowView)g.Rows[i].DataBoundItem)["dev_at_id"]) != COM) i++;
+                try { Call(f, "devGridView_CellDoubleClick", g, new DataGridViewCellEventArgs(1, i)); }
+                finally { timer.Stop(); timer.Dispose(); }
+                Assert.Empty(answers);
+                Assert.Equal("", Setting(f, COM));
                 Assert.False(f.dsets[1].HasChanges());
                 f.Close();
             }
