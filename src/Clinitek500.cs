@@ -32,7 +32,7 @@ namespace MelviRia
                     case "P":
                         // Only the first patient record opens a series; "P|2" and later ones are
                         // ignored.
-                        if (rec_line.StartsWith("P|1")) // pomijam P|2
+                        if (r_type.Length > 1 && r_type[1] == "1") // pomijam P|2
                         {
                             // Sample id comes from field 4; if that is missing or empty, field 2
                             // read as an integer is used, and "0" if that also fails.

@@ -59,14 +59,15 @@ namespace MelviRia
         } // DataReceive
 
         /// <summary>
-        /// Only records containing "D1U" carry results; any other record is ignored.
+        /// Only records containing "D1U" carry results; any other record, or one too short for the
+        /// last value (at 110-113), is ignored.
         /// </summary>
         public void Process(string buff)
         {
             string date, pac, wynik, code;
             int len, pos;
             int n = buff.Length;
-            if (buff.Contains("D1U"))
+            if (buff.Contains("D1U") && n >= 114)
                 Commo.LogDbg("Dane medyczne");
             else return;
             // No date is read from the record, so the series takes the receive time.
