@@ -803,6 +803,7 @@ namespace MelviRia
             grids.Add(dataGridView1);
             grids.Add(badGridView);
             LoadData();
+            current_grid = dataGridView1;
             current_DS = DS;
             current_DT = DT;
         }
@@ -889,6 +890,7 @@ namespace MelviRia
                 filter = "";
                 badBindingSource.DataSource = badDT;
                 badGridView.DataSource = badBindingSource;
+                GridNewRow.Mend(badGridView); // Mono: F11 here types the query row into "*"
                 // This handler is attached to every new table and does nothing.
                 badDT.TableNewRow += new DataTableNewRowEventHandler(badDT_TableNewRow);
             }
@@ -999,11 +1001,15 @@ namespace MelviRia
                 for (int i = 1; i < dt.Columns.Count; i++)
                 {
                     string column = dt.Columns[i].ColumnName;
+                    // The cell is found by the column it shows: the attribute grid's columns are
+                    // named apart from their data (kt_at_typ shows at_typ).
+                    int cell = -1;
+                    foreach (DataGridViewColumn c in current_grid.Columns) if (c.DataPropertyName == column) cell = c.Index;
                     // The query row is always row 0 of the grid, the row the grid offers once
                     // EnterQuery has cleared the data and allowed adding rows.
-                    if (current_grid.Rows[0].Cells[column].Value != null)
+                    if (current_grid.Rows[0].Cells[cell].Value != null)
                     {
-                        string cond = current_grid.Rows[0].Cells[column].Value.ToString();
+                        string cond = current_grid.Rows[0].Cells[cell].Value.ToString();
                         if (cond.Length > 0)
                         {
                             cond = " " + column + " like '" + cond.Replace("'", "''") + "' ";
@@ -1079,7 +1085,7 @@ namespace MelviRia
                 e.Handled = true;
                 Close();
             }
-            else if (e.KeyCode == Keys.F4)
+            else if (e.KeyCode == Keys.F4 && !queryMode) // the condition row of a query is no data
             {
                 Commit(true);
             }
@@ -1170,7 +1176,7 @@ namespace MelviRia
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            Commit(true);
+            if (!queryMode) Commit(true);
         }
 
         private void badGridView_RowEnter(object sender, DataGridViewCellEventArgs e)

@@ -40,6 +40,8 @@ namespace MelviRia.Tests
                 Sql(t.db, "insert into atrybuty(at_symbol,at_nazwa,at_typ,at_poziom,at_druk,at_status) values('NIP','NIP','TEXT','K','N','T')",
                     "insert into kontrahenci(k_symbol,k_nazwa,k_status) values('ZZZ','Inny','T')");
                 f.SetDb(t.db);
+                Key(f, Keys.F11); // before any grid had focus
+                Key(f, Keys.F12);
                 DataTable k = f.dsets[0].Tables[0];
                 DataRow r = k.NewRow();
                 r["k_symbol"] = "SZP";
@@ -87,8 +89,22 @@ namespace MelviRia.Tests
                     v["kt_val"] = "999";
                     Assert.Single(Dialogs.Answer(() => QcTests.Click(k, "k_nazwa", 1), DialogResult.Yes));
                     Assert.Equal("1 999,2 222", t.Scalar("select group_concat(kt_k_id||' '||kt_val) from (select * from kontrahenci_at order by kt_k_id)"));
+                    // F11 on the attributes, a value, F12: the matching attribute of the chosen contractor.
+                    var bad = (DataGridView)Get(f, "badGridView");
+                    QcTests.Click(bad, "kt_val", 0);
+                    Key(f, Keys.F11);
+                    CatalogueTests.Type(bad, 0, "kt_val", "2%");
+                    Assert.Empty(Dialogs.Answer(() => Key(f, Keys.F12)));
+                    Assert.Equal("222", bad.Rows[0].Cells["kt_val"].Value);
+                    // F4 in query mode on the contractors stores no condition row; F12 runs the query.
+                    QcTests.Click(k, "k_nazwa", 0);
+                    Key(f, Keys.F11);
+                    CatalogueTests.Type(k, 0, "k_symbol", "S%", "k_nazwa", "S%");
+                    Assert.Empty(Dialogs.Answer(() => { Key(f, Keys.F4); Key(f, Keys.F12); }));
+                    Assert.Equal("SZP", k.Rows[0].Cells["k_symbol"].Value);
+                    Assert.Equal("2", t.Scalar("select count(*) from kontrahenci"));
                 }
-                finally { StartTests.Stop(m); }
+                finally { Dialogs.Answer(() => StartTests.Stop(m)); } // a query left open is cancelled with a box
             }
         }
 
