@@ -553,7 +553,7 @@ namespace MelviRia
                 e.Handled = true;
                 this.Close();
             }
-            else if (e.KeyCode == Keys.F4)
+            else if (e.KeyCode == Keys.F4 && !queryMode) // the condition row of a query is no data
             {
                 Commit(true);
             }
@@ -761,7 +761,7 @@ namespace MelviRia
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            Commit(true);
+            if (!queryMode) Commit(true);
         }
 
         private void ampGridView_RowEnter(object sender, DataGridViewCellEventArgs e)

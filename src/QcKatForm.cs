@@ -120,7 +120,7 @@ namespace MelviRia
                 e.Handled = true;
                 this.Close();
             }
-            else if (e.KeyCode == Keys.F4)
+            else if (e.KeyCode == Keys.F4 && !queryMode) // the condition row of a query is no data
             {
                 Commit(true);
             }
@@ -260,7 +260,7 @@ namespace MelviRia
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-        	this.Commit(true);
+        	if (!queryMode) this.Commit(true);
         }
         
         private void badGridView_RowEnter(object sender, DataGridViewCellEventArgs e)

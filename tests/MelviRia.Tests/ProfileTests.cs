@@ -64,11 +64,11 @@ namespace MelviRia.Tests
                     OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F4);
                 }
                 Assert.Equal("LIPID PROFIL T,KREAT PROFIL T", t.Scalar("select group_concat(pro_symbol||' '||pro_typ||' '||pro_status) from profile where pro_id>2"));
-                // F11 right after F4 empties the list; F12 lists the matching profile with its tests, asking and storing nothing.
+                // F11 right after F4 empties the list; F4 there stores nothing; F12 lists the matching profile with its tests, asking and storing nothing.
                 OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F11);
                 Assert.Equal(1, pro.Rows.Count);
                 CatalogueTests.Type(pro, pro.NewRowIndex, "pro_symbol", "M%");
-                Assert.Empty(Dialogs.Answer(() => OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F12)));
+                Assert.Empty(Dialogs.Answer(() => { OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F4); OrderTests.Key(f, "ProfileForm_KeyDown", Keys.F12); }));
                 Assert.Equal(2, pro.Rows.Count);
                 Assert.Equal("MOCZ", pro.Rows[0].Cells["pro_symbol"].Value);
                 Assert.Equal("PH;", open(0));

@@ -144,6 +144,11 @@ namespace MelviRia.Tests
                     Assert.Equal("0,6", t.Scalar("select qcbad_sd from kontrolki_badania where qcbad_qc_id=3"));
                     OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4);
                     Assert.Equal("Stara", t.Scalar("select qc_nazwa from kontrolki where qc_id=3"));
+                    // F4 in query mode stores no condition row.
+                    OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F11);
+                    CatalogueTests.Type(k, 0, "qc_symbol", "Q%", "qc_nazwa", "S%");
+                    Assert.Empty(Dialogs.Answer(() => { OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F4); OrderTests.Key(f, "QcKatForm_KeyDown", Keys.F12); }));
+                    Assert.Equal("3", t.Scalar("select count(*) from kontrolki"));
                     f.Close();
                 }
                 using (var f = open())
