@@ -121,9 +121,8 @@ namespace MelviRia
                 if (ds == badDS) { }
                 if (ds.HasChanges())
                 {
-                    flg = db.DoCommit(ds);
-                    if (flg) ds.AcceptChanges();
-                    else ds.RejectChanges();
+                    if (db.DoCommit(ds)) ds.AcceptChanges();
+                    else { ds.RejectChanges(); flg = false; }
                 }
             }
             if (data_refresh)
