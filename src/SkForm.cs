@@ -375,7 +375,7 @@ namespace MelviRia
             if (read_only == true) return true;
             if (DT.Rows.Count > 0)
             {
-                try { long n = Convert.ToInt64(nrTextBox.Text); }
+                try { Convert.ToInt64(nrTextBox.Text); }
                 catch (Exception) { return false; }
                 string s = DR["sk_nr"].ToString();
                 if (s != nrTextBox.Text) DR["sk_nr"] = nrTextBox.Text;
@@ -1076,7 +1076,7 @@ namespace MelviRia
             string s2 = "";
             try
             {
-                s2=askGridView.Columns[e.ColumnIndex].Name.ToString();
+                s2=askGridView.Columns[e.ColumnIndex].Name;
             }
             catch (Exception)
             {

@@ -2780,11 +2780,10 @@ namespace MelviRia {
 		{
 			if (e.RowIndex < 0) return;
 			if (read_only) return;
-			int eRowIndex = e.RowIndex;
 
 			if (e.ColumnIndex == wynGridView.Columns["wyn_tekst"].Index)
 			{
-				ListMw(eRowIndex);
+				ListMw(e.RowIndex);
 			}
 		}
 
@@ -2800,7 +2799,6 @@ namespace MelviRia {
 		{
 			if (e.RowIndex < 0) return;
 			if (read_only) return;
-			int eRowIndex = e.RowIndex;
 
 			if (e.ColumnIndex == wynGridView.Columns["wyn_tekst"].Index)
 			{
