@@ -274,28 +274,26 @@ namespace MelviRia {
    Commo.LogDbg("Rozpoczęto transakcję");
   }
   public DataSet LoadData(string CommandText) {
-   DataTable dTable = new DataTable();
    begin();
    SQLiteDataAdapter dAdapter = new SQLiteDataAdapter(
     CommandText, con);
    foreach (SQLiteParameter p in pars) dAdapter.SelectCommand.Parameters.Add(p);
-   DataSet Flavors = new DataSet();
-   dAdapter.Fill(Flavors);
+   DataSet ds = new DataSet();
+   dAdapter.Fill(ds);
    ClrParams();
-   return Flavors;
+   return ds;
   }
 
   public DataSet LoadData(string CommandText, List<SQLiteParameter> _pars) {
-   DataTable dTable = new DataTable();
    begin();
    SQLiteDataAdapter dAdapter = new SQLiteDataAdapter(CommandText, con);
    foreach (SQLiteParameter p in _pars) {
     dAdapter.SelectCommand.Parameters.Add(p);
    }
-   DataSet Flavors = new DataSet();
-   dAdapter.Fill(Flavors);
+   DataSet ds = new DataSet();
+   dAdapter.Fill(ds);
    ClrParams();
-   return Flavors;
+   return ds;
   }
   /// <summary>
   /// Pobranie statusu skierowania
