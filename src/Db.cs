@@ -1926,10 +1926,10 @@ namespace MelviRia {
    AddParam("@v_sk_id", v_sk_id);
    List<string>cp = SelectStrings("select sk_p_id,sk_k_id,sk_data,sk_nr from skierowania where sk_id= @v_sk_id ",1);
    cur_p_id = cp[0];
-   string g_id = "";
-   string i_id = "";
-   string m_dsp = "";
-   string p_dsp = "";
+   string ur = "";
+   string plec_dsp = "";
+   string nazwisko = "";
+   string imie = "";
    string pid = "";
    string data = cp[2];
    string nr = cp[3];
@@ -1939,15 +1939,15 @@ namespace MelviRia {
     AddParam("@v_k_id", cp[1]);
     k = SelectString("select k_nazwa from kontrahenci where k_id= @v_k_id");
    }
-   SelectPatient(ref m_dsp, ref p_dsp, ref pid, ref g_id, ref i_id);
+   SelectPatient(ref nazwisko, ref imie, ref pid, ref ur, ref plec_dsp);
 
-   string plec=i_id;
+   string plec=plec_dsp;
 
    cur_wiek = 0;
    try {
-    cur_wiek = Commo.Wiek(data, g_id);
+    cur_wiek = Commo.Wiek(data, ur);
    }catch(Exception) { }
-   string pat = m_dsp+" "+p_dsp;
+   string pat = nazwisko+" "+imie;
    if(pat.Trim().Length==0) pat = "<NIEZNANY>";
 
    dx = 100; if(A5)dx=70;
@@ -1970,27 +1970,27 @@ namespace MelviRia {
      x = x + dx;
      any=true;
     }
-    if (g_id.Length > 0) {
+    if (ur.Length > 0) {
      dx=100;if(A5)dx=70;
      ck.Add(Lbl("Data ur.:", y + 2, x,
      "Arial", "Regular", 10+a5s(), 50, dx, "R"));
      x = x + dx;
      if(A5)dx=80;
-     ck.Add(Lbl(g_id, y, x, "Arial", "bold", 12+a5s(), 50, dx, ""));
+     ck.Add(Lbl(ur, y, x, "Arial", "bold", 12+a5s(), 50, dx, ""));
      x = x + dx;
      any = true;
     }
-    if (i_id.Length > 0) {
+    if (plec_dsp.Length > 0) {
      dx = 100; if(A5)dx=70;
      ck.Add(Lbl(GetKonfig("PLEC")+":", y + 2, x,
       "Arial", "Regular", 10+a5s(), 50, dx, "R"));
      x = x + dx;
      ClrParams();
-     AddParam(i_id);
-     i_id = SelectString("select cfg_p1 from parametry where cfg_dom_id=7 and cfg_val=?");
-     if (i_id.Length == 0) i_id = "<NN>";
+     AddParam(plec_dsp);
+     plec_dsp = SelectString("select cfg_p1 from parametry where cfg_dom_id=7 and cfg_val=?");
+     if (plec_dsp.Length == 0) plec_dsp = "<NN>";
      dx = 150;if(A5)dx=100;
-     ck.Add(Lbl(i_id, y, x, "Arial", "bold", 12+a5s(), 50, dx, ""));
+     ck.Add(Lbl(plec_dsp, y, x, "Arial", "bold", 12+a5s(), 50, dx, ""));
      x = x + dx;
      any = true;
     }

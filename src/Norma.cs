@@ -37,7 +37,7 @@ namespace MelviRia
                 return rv;
 
             rows = Commo.Cur_normy.Select("nor_uni_id=" + test_id );
-            bool male_found=false;
+            bool sex_found=false;
             bool wiek_found = false;
             foreach (DataRow row in rows)
             {
@@ -80,12 +80,12 @@ namespace MelviRia
                 {
                     if (!wiek_found || is_wiek_low || is_wiek_high)
                     {
-                        if (row["nor_plec"].ToString().Equals(sex) || !male_found)
+                        if (row["nor_plec"].ToString().Equals(sex) || !sex_found)
                         {
                             rv = Convert.ToInt64(row["nor_id"].ToString());
 
                             if (row["nor_plec"].ToString().Equals(sex))
-                                male_found = true;
+                                sex_found = true;
                             if (is_wiek_low || is_wiek_high)
                                 wiek_found = true;
                         }
