@@ -148,7 +148,7 @@ namespace MelviRia
                             string s = db.GetKonfig("FSIZE");
                             // The setting must be a whole number; a fraction or any other read
                             // error drops to the 8 point fallback below.
-                            fisiz = (float)Convert.ToInt32(s);
+                            fisiz = Convert.ToInt32(s);
                         }
                         catch (Exception err)
                         {
@@ -263,8 +263,7 @@ namespace MelviRia
             /// </summary>
             public static string Translate(string src)
             {
-                string dest = src.Replace("column", "kolumna").Replace("is not unique", "nie jest unikalna").Replace("Abort due to constraint violation", "Naruszono ograniczenie: ");
-                return dest;
+                return src.Replace("column", "kolumna").Replace("is not unique", "nie jest unikalna").Replace("Abort due to constraint violation", "Naruszono ograniczenie: ");
             }
 
             /// <summary>

@@ -303,17 +303,15 @@ namespace MelviRia {
   public string SkStatus(string v_sk_id) {
    ClrParams();
    AddParam("@v_sk_id", v_sk_id);
-   string sts = SelectString("select sk_status from skierowania where sk_id= @v_sk_id ");
-   return sts;
+   return SelectString("select sk_status from skierowania where sk_id= @v_sk_id ");
   }
   public string GetDomPar(string v_dom, string v_par) {
    ClrParams();
    AddParam(v_dom);
    AddParam(v_par);
-   string sts = SelectString("select cfg_p1 from dziedziny,parametry " +
+   return SelectString("select cfg_p1 from dziedziny,parametry " +
     " where cfg_dom_id=dom_id " +
     " and dom_val=? and cfg_val=? ");
-   return sts;
   }
 
   public bool Ask2EndSk(string v_sk_id) {
@@ -723,8 +721,7 @@ namespace MelviRia {
   public string LastSequence(string name) {
    begin();
    SQLiteCommand sql_cmd = con.CreateCommand();
-   string vl = LastSequence(name, ref sql_cmd);
-   return vl;
+   return LastSequence(name, ref sql_cmd);
   }
   /// <summary>
   /// Pobranie ostatniej wartości sekwencji tabeli bez tworzenia połączenia - korzystaj w pętlach
@@ -1181,7 +1178,7 @@ namespace MelviRia {
    SQLiteCommand sql_cmd = con.CreateCommand();
    DataSet DSC = DS.GetChanges();
    DataTable t = DSC.Tables[0];
-   string at_id, ask_val, xil, old_id;
+   string at_id, ask_val, xil;
 
    try {
     foreach (DataRow r in t.Rows) {
@@ -1198,7 +1195,6 @@ namespace MelviRia {
        IfIsNull(ask_val) + ")";
       sql_cmd.ExecuteNonQuery();
      } else {
-      old_id = r[0, DataRowVersion.Original].ToString();
       sql_cmd.CommandText = "update skierowania_at " +
        " set ask_val=" + IfIsNull(ask_val) +
        " where ask_sk_id=" + IfIsNull(v_sk_id) + " and ask_at_id=" + IfIsNull(at_id) + "";
@@ -1341,23 +1337,20 @@ namespace MelviRia {
 
   public string UpdOsobyAtDel(string p_id, string symbol) {
    Commo.LogDbg("UpdOsobyAtDel");
-   string v_p_id = p_id;
    string v_at = " (select at_id from atrybuty where at_symbol=" + IfIsNull(symbol)+") ";
-   string cmd = "";
-   cmd = "delete from osoby_at where pat_p_id=" + IfIsNull(p_id) + " and pat_at_id in "+v_at;
+   string cmd = "delete from osoby_at where pat_p_id=" + IfIsNull(p_id) + " and pat_at_id in "+v_at;
 
    return cmd;
   }
 
   public string UpdOsobyAt(string p_id, string val, string symbol) {
    Commo.LogDbg("UpdOsobyAt");
-   string v_p_id = p_id;
    string v_at = " (select at_id from atrybuty where at_symbol=" + IfIsNull(symbol) + ") ";
    string cmd="insert into osoby_at(pat_p_id,pat_at_id,pat_val)";
-   if (v_p_id.Length == 0) {
+   if (p_id.Length == 0) {
     cmd = cmd + "select seq," + v_at + "," + IfIsNull(val) + " from sqlite_sequence where name='osoby'";
    } else {
-    cmd = cmd + "values(" + IfIsNull(v_p_id) + "," + v_at + "," + IfIsNull(val) + ")";
+    cmd = cmd + "values(" + IfIsNull(p_id) + "," + v_at + "," + IfIsNull(val) + ")";
    }
    return cmd;
   }
@@ -1582,8 +1575,7 @@ namespace MelviRia {
   public string MaszFindQcId(string _sid) {
    ClrParams();
    AddParam(_sid.Trim());
-   string qc = SelectString("select qc_id from kontrolki where qc_status='T' and qc_symbol= ?");
-   return qc;
+   return SelectString("select qc_id from kontrolki where qc_status='T' and qc_symbol= ?");
   }
 
   /// <summary>
