@@ -156,11 +156,11 @@ namespace MelviRia
       wynDS.Clear();loaded_ser_id = ""; // serRowEnter ładuje wyniki bieżącej serii od nowa
 			queryMode = false;
 			db.ClrParams();
-			string old_ser_id  = "";
+			string sort_col  = "";
 			ListSortDirection sortdir = ListSortDirection.Ascending;
 			if (serGridView.SortedColumn != null)
 			{
-				old_ser_id = serGridView.SortedColumn.Name;
+				sort_col = serGridView.SortedColumn.Name;
 				if (serGridView.SortOrder == SortOrder.Descending)
 					sortdir = ListSortDirection.Descending;
 			}
@@ -212,8 +212,8 @@ namespace MelviRia
 				commitButton.Visible = false;
 				serGridView.AllowUserToDeleteRows = false;
 			} 
-			if (old_ser_id != null) if (old_ser_id.Length>0)
-				serGridView.Sort(serGridView.Columns[old_ser_id], sortdir);
+			if (sort_col != null) if (sort_col.Length>0)
+				serGridView.Sort(serGridView.Columns[sort_col], sortdir);
 		}
 
 		/** Ładowanie wyników związanych z serią 
