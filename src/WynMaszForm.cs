@@ -1245,8 +1245,7 @@ namespace MelviRia
       ZedGraph.ZedGraphControl zc = Commo.Zed(dane,false,db);
       if (zc != null)
       {
-        ZedGraph.GraphPane myPane = zc.GraphPane;
-        splitContainer2.Panel2.Controls.Add((Control)zc);
+        splitContainer2.Panel2.Controls.Add(zc);
         zc.Width = splitContainer2.Panel2.Width;
         zc.Height = splitContainer2.Panel2.Height;
         splitContainer2_Panel2_Resize(null,null);
@@ -1315,7 +1314,6 @@ namespace MelviRia
     {
       if (e.RowIndex < 0) return;
       if (read_only) return;
-      int RowIndex = e.RowIndex;
       if (e.ColumnIndex == wynGridView.Columns["wyn_tekst"].Index)
       {
         if (!mwButton.Enabled) mwButton.Enabled = true;
