@@ -45,7 +45,7 @@ namespace MelviRia
 
 			try
 			{
-				//tryb nominalnej wartoœci
+				//tryb nominalnej wartości
 				n = bad.Cells["qcbad_nom"].Value.ToString();
 				double nn = Convert.ToDouble(n);
 				if (n.Length > 0 && nn > 0)
@@ -77,7 +77,7 @@ namespace MelviRia
 			if (sn.Length == 0) nomSdCheckBox.Enabled = false;
 		}
 
-		//ustaw i poka¿ wykres
+		//ustaw i pokaż wykres
 		private void QcWykForm_Load(object sender, EventArgs e)
 		{
 			this.Top = 30;
@@ -88,7 +88,7 @@ namespace MelviRia
 			Graf();
 		}
 
-		//esc do wyjœcia
+		//esc do wyjścia
 		private void QcWykForm_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)
@@ -100,7 +100,7 @@ namespace MelviRia
 			}
 		}
 
-		//funkcja rysuj¹ca linie na wykresie tzn. testuje wartoœæ kolumny dla odpowiedniej badanej, ustawiaj¹c odpowiednie linie
+		//funkcja rysująca linie na wykresie tzn. testuje wartość kolumny dla odpowiedniej badanej, ustawiając odpowiednie linie
 		private void Add(string tit, string val, DateTime t0, DateTime t1, Color c, SymbolType s)
 		{
 			try
@@ -113,7 +113,7 @@ namespace MelviRia
 			{ }
 		}
 
-		//funkcja rysuj¹ca linie na wykresie
+		//funkcja rysująca linie na wykresie
 		private void Add(string tit, double _y, DateTime t0, DateTime t1, Color c, SymbolType s)
 		{
 			GraphPane myPane = zg1.GraphPane;
@@ -145,7 +145,7 @@ namespace MelviRia
 			zg1.DoPrint();
 		}
 
-		//funkcje dotycz¹ce zmiany checkboxów na wykresie
+		//funkcje dotyczące zmiany checkboxów na wykresie
 		private void sd1CheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			Graf();
