@@ -176,7 +176,7 @@ namespace MelviRia
 			Graf();
 		}
 
-		private void checkBox1_CheckedChanged(object sender, EventArgs e)
+		private void nomSdCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			Graf();
 		}
@@ -385,7 +385,7 @@ namespace MelviRia
 			this.nomSdCheckBox.TabIndex = 6;
 			this.nomSdCheckBox.Text = "Nominalne odchylenie std.";
 			this.nomSdCheckBox.UseVisualStyleBackColor = true;
-			this.nomSdCheckBox.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.nomSdCheckBox.CheckedChanged += new System.EventHandler(this.nomSdCheckBox_CheckedChanged);
 			// 
 			// gdbCheckBox
 			// 
