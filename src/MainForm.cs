@@ -603,11 +603,11 @@ namespace MelviRia
         {
             // Catalogue and administration editors do nothing while db.Arch_mode is set.
             if (db.Arch_mode) return; 
-            KartaOsoby rapForm = KartaOsoby.GetKartaOsobyInstance();
-            rapForm.MdiParent = this;
-            rapForm.SetDb(db);
-            rapForm.Show();
-            rapForm.BringToFront();
+            KartaOsoby kartaOsoby = KartaOsoby.GetKartaOsobyInstance();
+            kartaOsoby.MdiParent = this;
+            kartaOsoby.SetDb(db);
+            kartaOsoby.Show();
+            kartaOsoby.BringToFront();
         }
 
         private void oToolStripMenuItem_Click(object sender, EventArgs e)
@@ -659,31 +659,31 @@ namespace MelviRia
 
         private void pacjenciToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ListaOsobForm rapForm = ListaOsobForm.GetListaOsobFormInstance();
-            rapForm.MdiParent = this;
-            rapForm.SetDb(db, "", false, false, false, false, "");
-            rapForm.Show();
-            rapForm.BringToFront();
+            ListaOsobForm listaOsobForm = ListaOsobForm.GetListaOsobFormInstance();
+            listaOsobForm.MdiParent = this;
+            listaOsobForm.SetDb(db, "", false, false, false, false, "");
+            listaOsobForm.Show();
+            listaOsobForm.BringToFront();
         }
 
         private void materiałyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (db.Arch_mode) return; 
-            MaterialyForm rapForm = MaterialyForm.GetMaterialyFormInstance();
-            rapForm.MdiParent = this;
-            rapForm.SetDb(db,"",false,false);
-            rapForm.Show();
-            rapForm.BringToFront();
+            MaterialyForm materialyForm = MaterialyForm.GetMaterialyFormInstance();
+            materialyForm.MdiParent = this;
+            materialyForm.SetDb(db,"",false,false);
+            materialyForm.Show();
+            materialyForm.BringToFront();
         }
 
         private void profileToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (db.Arch_mode) return; 
-            ProfileForm rapForm = ProfileForm.GetProfileFormInstance();
-            rapForm.MdiParent = this;
-            rapForm.SetDb(db,"",false,false);
-            rapForm.Show();
-            rapForm.BringToFront();
+            ProfileForm profileForm = ProfileForm.GetProfileFormInstance();
+            profileForm.MdiParent = this;
+            profileForm.SetDb(db,"",false,false);
+            profileForm.Show();
+            profileForm.BringToFront();
         }
 
         private void maToolStripMenuItem_Click(object sender, EventArgs e)
@@ -762,12 +762,12 @@ namespace MelviRia
 
         private void parametryToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            KonfigForm rightsForm=new KonfigForm();
+            KonfigForm konfigForm=new KonfigForm();
             // The configuration editor is given its query, table name, ordering and caption as
             // arguments.
-            rightsForm.SetDb(db,"",false,false, "select * from konfig", "konfig", " order by ko_symbol", "Parametry konfiguracyjne");
-            rightsForm.ShowDialog();
-            rightsForm.Dispose();
+            konfigForm.SetDb(db,"",false,false, "select * from konfig", "konfig", " order by ko_symbol", "Parametry konfiguracyjne");
+            konfigForm.ShowDialog();
+            konfigForm.Dispose();
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
