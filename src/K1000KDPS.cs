@@ -4,7 +4,7 @@ using System.Data.Common;
 namespace MelviRia
 {
     /// <summary>
-    /// Parses one fixed-layout frame per sample: STX, a 13-char date, the 12-char p_mat field, a
+    /// Parses one fixed-layout frame per sample: STX, a 13-char date, the 12-char p_code field, a
     /// mode char, 5-char results and three histograms, then ETX.
     /// </summary>
     public class K1000KDPS : Protocol
@@ -101,28 +101,28 @@ namespace MelviRia
         /// </summary>
         public void Process(string lne)
         {
-            string p_sid, p_end;
-            string p_datetime, p_mat;
+            string p_pac, p_date;
+            string p_wyn, p_code;
 
             bool qc = false;
             int pos, l;
             int lne_length = lne.Length;
 
-            p_sid = lne.Substring(0, 3);
+            p_pac = lne.Substring(0, 3);
 
             Commo.LogDbg("Dane medyczne");
             pos = 0;
             l = 13;
-            // A 13-char date field. The char after it is skipped, so p_mat starts at 14.
-            p_end = lne.Substring(pos, l); pos += l;
+            // A 13-char date field. The char after it is skipped, so p_code starts at 14.
+            p_date = lne.Substring(pos, l); pos += l;
             pos++;
 
             l = 12;
-            p_mat = lne.Substring(pos, l).Trim(); pos += l;
-            // An all-blank p_mat becomes "0", so zero stripping and the QC lookup still get a
+            p_code = lne.Substring(pos, l).Trim(); pos += l;
+            // An all-blank p_code becomes "0", so zero stripping and the QC lookup still get a
             // value.
-            if (p_mat.Length == 0)
-                p_mat = "0";
+            if (p_code.Length == 0)
+                p_code = "0";
 
             string mode = lne.Substring(pos, 1); Commo.LogDbg("Tryb:" + mode);
             if (mode.Equals("Q"))
@@ -136,52 +136,52 @@ namespace MelviRia
             // FDAT gives where each 2-char part sits in the 13-char date. With the default, day is
             // at 0, month at 3, year at 6, hour at 8 and minute at 11. Every token must occur in
             // FDAT, or IndexOf returns -1 and Substring throws.
-            string yy = p_end.Substring(dtf.IndexOf("yy"), 2).Replace(" ", "0");
-            string MM = p_end.Substring(dtf.IndexOf("MM"), 2).Replace(" ", "0");
-            string dd = p_end.Substring(dtf.IndexOf("dd"), 2).Replace(" ", "0");
-            string hh = p_end.Substring(dtf.IndexOf("hh"), 2).Replace(" ", "0");
-            string mi = p_end.Substring(dtf.IndexOf("mi"), 2).Replace(" ", "0");
+            string yy = p_date.Substring(dtf.IndexOf("yy"), 2).Replace(" ", "0");
+            string MM = p_date.Substring(dtf.IndexOf("MM"), 2).Replace(" ", "0");
+            string dd = p_date.Substring(dtf.IndexOf("dd"), 2).Replace(" ", "0");
+            string hh = p_date.Substring(dtf.IndexOf("hh"), 2).Replace(" ", "0");
+            string mi = p_date.Substring(dtf.IndexOf("mi"), 2).Replace(" ", "0");
             // Space padding becomes zeros (" 7" gives "07"), and the year is always placed in
             // 2000–2099.
-            p_end = "20" + yy + "-" + MM + "-" + dd + " " + hh + ":" + mi + ":00";
+            p_date = "20" + yy + "-" + MM + "-" + dd + " " + hh + ":" + mi + ":00";
 
             // At least one digit is kept: "000" becomes "0" and "00123" becomes "123".
-            while (p_mat.StartsWith("0") && p_mat.Length > 1)
-                p_mat = p_mat.Substring(1); // usuwamy wiodące zera
+            while (p_code.StartsWith("0") && p_code.Length > 1)
+                p_code = p_code.Substring(1); // usuwamy wiodące zera
 
-            p_sid = "Sysmex DMS " + p_mat;
-            Commo.LogDbg("Pacjent: " + p_sid + "  data: " + p_end);
+            p_pac = "Sysmex DMS " + p_code;
+            Commo.LogDbg("Pacjent: " + p_pac + "  data: " + p_date);
 
             // The lock spans MaszNewSer through MaszEndSer, so this sample's rows aren't mixed
             // with those of other threads locking db.
             lock (db)
             {
                 string qco = "";
-                if (qc) qco = db.MaszFindQcId(p_mat);
-                db.MaszNewSer(p_sid, p_mat, p_end, masz_id, "MORF", "KREW", qc, qco);
+                if (qc) qco = db.MaszFindQcId(p_code);
+                db.MaszNewSer(p_pac, p_code, p_date, masz_id, "MORF", "KREW", qc, qco);
 
                 // Results are 19 consecutive 5-char fields, stored as raw text in this order.
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "WBC", p_datetime, "K/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "RBC", p_datetime, "M/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "HGB", p_datetime, "g/dL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "HCT", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MCV", p_datetime, "fL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MCH", p_datetime, "pg"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MCHC", p_datetime, "g/dL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "PLT", p_datetime, "K/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "LYM%", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MXD%", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "NEUT%", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "LYM#", p_datetime, "K/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MXD#", p_datetime, "K/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "NEUT#", p_datetime, "K/µL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "RDW-CV", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "RDW-SD", p_datetime, "fL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "PDW", p_datetime, "fL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "MPV", p_datetime, "fL"); pos += l;
-                p_datetime = lne.Substring(pos, l); db.MaszInsert(masz_id, p_end, "P-LCR", p_datetime, "%"); pos += l;
-                p_datetime = lne.Substring(pos, l); pos += l;
-                p_datetime = lne.Substring(pos, l); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "WBC", p_wyn, "K/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "RBC", p_wyn, "M/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "HGB", p_wyn, "g/dL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "HCT", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MCV", p_wyn, "fL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MCH", p_wyn, "pg"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MCHC", p_wyn, "g/dL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "PLT", p_wyn, "K/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "LYM%", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MXD%", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "NEUT%", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "LYM#", p_wyn, "K/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MXD#", p_wyn, "K/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "NEUT#", p_wyn, "K/µL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "RDW-CV", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "RDW-SD", p_wyn, "fL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "PDW", p_wyn, "fL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "MPV", p_wyn, "fL"); pos += l;
+                p_wyn = lne.Substring(pos, l); db.MaszInsert(masz_id, p_date, "P-LCR", p_wyn, "%"); pos += l;
+                p_wyn = lne.Substring(pos, l); pos += l;
+                p_wyn = lne.Substring(pos, l); pos += l;
                 // Histograms start at offset 241: 81 + 21×5 + 55.
                 pos += 55;
 
@@ -274,9 +274,9 @@ namespace MelviRia
                 }
                 pos++;
 
-                db.MaszInsert(masz_id, p_end, "WBC_HIST", wbccyto, "brak", true);
-                db.MaszInsert(masz_id, p_end, "RBC_HIST", rbccyto, "brak", true);
-                db.MaszInsert(masz_id, p_end, "PLT_HIST", pltcyto, "brak", true);
+                db.MaszInsert(masz_id, p_date, "WBC_HIST", wbccyto, "brak", true);
+                db.MaszInsert(masz_id, p_date, "RBC_HIST", rbccyto, "brak", true);
+                db.MaszInsert(masz_id, p_date, "PLT_HIST", pltcyto, "brak", true);
                 db.MaszEndSer();
             }
         }
