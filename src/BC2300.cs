@@ -229,7 +229,7 @@ namespace MelviRia
 
                     len = 3;
 										
-					String hP11 = "ZEDGRAPH|TITLE=WBC|SER=|COLOR=RED|MAXX=255|MAXY=255";
+					String wbc_hist = "ZEDGRAPH|TITLE=WBC|SER=|COLOR=RED|MAXX=255|MAXY=255";
 					// Each histogram holds 256 three-character values, 768 characters in total; if
 					// the frame is too short, only the header is kept and later histograms begin
 					// at the same offset.
@@ -238,46 +238,46 @@ namespace MelviRia
 						{
 							int val = Convert.ToInt16 ( a.Substring ( i, len ) );
 							i += len;
-							hP11 += "|" + j.ToString () + ";" + val.ToString ();
+							wbc_hist += "|" + j.ToString () + ";" + val.ToString ();
 						}
 
 					
-					String hP22 = "ZEDGRAPH|TITLE=RBC|SER=|COLOR=RED|MAXX=255|MAXY=255";
+					String rbc_hist = "ZEDGRAPH|TITLE=RBC|SER=|COLOR=RED|MAXX=255|MAXY=255";
 					if ( i + 256 * len <= dlugosc )
 						for ( int j = 0; j < 256; j++ )
 						{
 							int val = Convert.ToInt16 ( a.Substring ( i, len ) );
 							i += len;
-							hP22 += "|" + j.ToString () + ";" + val.ToString ();
+							rbc_hist += "|" + j.ToString () + ";" + val.ToString ();
 						}
 				
-					String hP33 = "ZEDGRAPH|TITLE=PLT|SER=|COLOR=RED|MAXX=255|MAXY=255";
+					String plt_hist = "ZEDGRAPH|TITLE=PLT|SER=|COLOR=RED|MAXX=255|MAXY=255";
 					if ( i + 256 * len <= dlugosc )
 						for ( int j = 0; j < 256; j++ )
 						{
 							int val = Convert.ToInt16 ( a.Substring ( i, len ) );
 							i += len;
-							hP33 += "|" + j.ToString () + ";" + val.ToString ();
+							plt_hist += "|" + j.ToString () + ";" + val.ToString ();
 						}
 
                     // Boundary markers are drawn as vertical black lines from 0 to 255 at each
                     // threshold.
-                    hP11 += "|SER=|COLOR=BLACK|" + dataLYMXL + ";0|" + dataLYMXL + ";255";
-                    hP11 += "|SER=|COLOR=BLACK|" + dataGRANXL + ";0|" + dataGRANXL + ";255";                    
-                    hP11 += "|SER=|COLOR=BLACK|" + dataGRANYM + ";0|" + dataGRANYM + ";255";                    
-                    hP11 += "|SER=|COLOR=BLACK|" + dataMIDXM + ";0|" + dataMIDXM + ";255";
+                    wbc_hist += "|SER=|COLOR=BLACK|" + dataLYMXL + ";0|" + dataLYMXL + ";255";
+                    wbc_hist += "|SER=|COLOR=BLACK|" + dataGRANXL + ";0|" + dataGRANXL + ";255";                    
+                    wbc_hist += "|SER=|COLOR=BLACK|" + dataGRANYM + ";0|" + dataGRANYM + ";255";                    
+                    wbc_hist += "|SER=|COLOR=BLACK|" + dataMIDXM + ";0|" + dataMIDXM + ";255";
 
-                    hP22 += "|SER=|COLOR=BLACK|" + dataWBCXXL + ";0|" + dataWBCXXL + ";255";
-                    hP22 += "|SER=|COLOR=BLACK|" + dataWBCXID + ";0|" + dataWBCXID + ";255";
+                    rbc_hist += "|SER=|COLOR=BLACK|" + dataWBCXXL + ";0|" + dataWBCXXL + ";255";
+                    rbc_hist += "|SER=|COLOR=BLACK|" + dataWBCXID + ";0|" + dataWBCXID + ";255";
 
-                    hP33 += "|SER=|COLOR=BLACK|" + dataPLTXXL + ";0|" + dataPLTXXL + ";255";
-                    hP33 += "|SER=|COLOR=BLACK|" + dataPLTXID + ";0|" + dataPLTXID + ";255";
+                    plt_hist += "|SER=|COLOR=BLACK|" + dataPLTXXL + ";0|" + dataPLTXXL + ";255";
+                    plt_hist += "|SER=|COLOR=BLACK|" + dataPLTXID + ";0|" + dataPLTXID + ";255";
 
 					// zapisywanie histogramów
 
-                    db.MaszInsert(masz_id, data, "WBC_HIST", hP11, "brak", true);
-					db.MaszInsert ( masz_id, data, "RBC_HIST", hP22, "brak", true );
-					db.MaszInsert ( masz_id, data, "PLT_HIST", hP33, "brak", true );
+                    db.MaszInsert(masz_id, data, "WBC_HIST", wbc_hist, "brak", true);
+					db.MaszInsert ( masz_id, data, "RBC_HIST", rbc_hist, "brak", true );
+					db.MaszInsert ( masz_id, data, "PLT_HIST", plt_hist, "brak", true );
                 }
                 else if (typ.Equals("B"))
                 {

@@ -199,7 +199,6 @@ namespace MelviRia
 
                 pos += 57 - 2;
                 len = 1;
-                string plt = "";
                 string wbc_hist = "ZEDGRAPH|TITLE=WBC|SER=|COLOR=RED|MAXX=50|MAXY=127";
                 // Each histogram is 50, 50 and 40 raw character codes, read only if the whole
                 // block fits; otherwise the series has no points.
@@ -218,13 +217,13 @@ namespace MelviRia
                         pos += len;
                         rbc_hist += "|" + i.ToString() + ";" + val.ToString();
                     }
-                plt = "ZEDGRAPH|TITLE=PLT|SER=|COLOR=RED|MAXX=40|MAXY=127";
+                string plt_hist = "ZEDGRAPH|TITLE=PLT|SER=|COLOR=RED|MAXX=40|MAXY=127";
                 if (pos + 40 <= n)
                     for (int i = 0; i < 40; i++)
                     {
                         int val = buff[pos];
                         pos += len;
-                        plt += "|" + i.ToString() + ";" + val.ToString();
+                        plt_hist += "|" + i.ToString() + ";" + val.ToString();
                     }
 
                 // Each following character marks a discriminator position, drawn as a black
@@ -264,20 +263,20 @@ namespace MelviRia
                 if (pos < n)
                 {
                     int val = buff[pos];
-                    plt += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
+                    plt_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
                 if (pos < n)
                 {
                     int val = buff[pos];
-                    plt += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
+                    plt_hist += "|SER=|COLOR=BLACK|" + val.ToString() + ";0|" + val.ToString() + ";255";
                 }
                 pos++;
                 // The final true flag stores the ZEDGRAPH description strings as histograms, with
                 // unit "brak".
                 db.MaszInsert(masz_id, date, "WBC_HIST", wbc_hist, "brak", true);
                 db.MaszInsert(masz_id, date, "RBC_HIST", rbc_hist, "brak", true);
-                db.MaszInsert(masz_id, date, "PLT_HIST", plt, "brak", true);
+                db.MaszInsert(masz_id, date, "PLT_HIST", plt_hist, "brak", true);
                 db.MaszEndSer();
             }
         } // Process
