@@ -112,22 +112,22 @@ namespace MelviRia
 
             // ustawiamy wszystkie parametry: baud-rate, databits, stopbits, parity i pozostałe, używając nazw w bazie danych
 
-            string knob4val = db.GetParameter(masz_id, "PARITY", "None" );
+            string val = db.GetParameter(masz_id, "PARITY", "None" );
 			// Unrecognised parity names, including Mark, fall back to None.
 			Parity parity = Parity.None;
 
-			switch ( knob4val )
+			switch ( val )
 			{
 				case "Odd": parity = Parity.Odd; break;
 				case "Even": parity = Parity.Even; break;
 				case "Space": parity = Parity.Space; break;
 			}
             // StopBits
-			knob4val = db.GetParameter ( masz_id, "STOPBITS", "One" );
+			val = db.GetParameter ( masz_id, "STOPBITS", "One" );
 			// Unrecognised stop-bit names fall back to One.
 			StopBits stopBits = StopBits.One;
 
-			switch ( knob4val )
+			switch ( val )
 			{
 				case "Two": stopBits = StopBits.Two; break;
 				case "OnePointFive": stopBits = StopBits.OnePointFive; break;
@@ -341,7 +341,7 @@ namespace MelviRia
 		/// <returns></returns>
 		public string ReadExisting ()
 		{
-			// Nothing in the shown code appends to m_buffer, so this returns whatever was stored
+			// Nothing appends to m_buffer, so this returns whatever was stored
 			// and then empties it.
 			lock ( m_buffer )
 			{

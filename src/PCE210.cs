@@ -57,8 +57,7 @@ namespace MelviRia
         public void Process(string _p)
         {
             string s,nr_prob,nr_ser,d;
-            int skok,i,dl;
-            dl = _p.Length;
+            int skok,i;
             skok = 0;
             i = 5;
             nr_prob = _p.Substring(skok, i).Trim();

@@ -88,7 +88,7 @@ namespace MelviRia
         /// Connects when needed, and on a send failure reconnects and retries once; a second
         /// failure is only logged.
         /// </summary>
-        public void Send(string __data )
+        public void Send(string data )
         {
             try 
             {
@@ -98,12 +98,12 @@ namespace MelviRia
                 }
                 try  
                 {
-                    SSend(__data);
+                    SSend(data);
                 }
                 catch (Exception)
                 {
                     Connect();
-                    SSend(__data);
+                    SSend(data);
                 }
             }
             catch (Exception e)
