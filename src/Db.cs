@@ -802,7 +802,7 @@ namespace MelviRia {
   /// <summary>
   /// Bez ustawień każda wartość jest przyjmowana.
   /// </summary>
-  public bool SimpleValidaion(ref string data) { return true; }
+  public bool SimpleValidation(ref string data) { return true; }
   /// <summary>
   /// Tworzenie nowego skierowania
   /// </summary>

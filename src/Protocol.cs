@@ -45,13 +45,13 @@ namespace MelviRia
         /// <summary>
         /// With no base_settings, every value is accepted.
         /// </summary>
-        public bool SimpleValidaion(ref string data)
+        public bool SimpleValidation(ref string data)
         {
             if (base_settings != null)
-                return base_settings.SimpleValidaion(ref data);
+                return base_settings.SimpleValidation(ref data);
             else
                 return true;
-        } // SimpleValidaion
+        } // SimpleValidation
 
         /// <summary>
         /// With no base_settings, the default value is returned.
