@@ -17,12 +17,12 @@ namespace MelviRia
          Db db;
          DataSet DS = new DataSet();
          DataTable DT = new DataTable();
+         BindingSource kBindingSource = new BindingSource();
+
+         DataSet atDS = new DataSet();
+         DataTable atDT = new DataTable();
+
          BindingSource atBindingSource = new BindingSource();
-
-         DataSet badDS = new DataSet();
-         DataTable badDT = new DataTable();
-
-         BindingSource badBindingSource = new BindingSource();
 
          bool queryMode = false;
          string filter = "";
@@ -32,7 +32,7 @@ namespace MelviRia
          public List<DataGridView> grids = new List<DataGridView>();
 
 
-         string loaded_qc_id = "";
+         string loaded_k_id = "";
          string m_caption = "Kontrahenci";
 
          bool dont_ask = false;
@@ -92,7 +92,7 @@ namespace MelviRia
             this.FiltrNazwaTextBox = new System.Windows.Forms.TextBox();
             this.FiltrSymbolTextBox = new System.Windows.Forms.TextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.badGridView = new System.Windows.Forms.DataGridView();
+            this.atGridView = new System.Windows.Forms.DataGridView();
             this.kt_at_typ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.kt_at_id = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.kt_k_id = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -118,7 +118,7 @@ namespace MelviRia
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();
             this.filtrPanel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.badGridView)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.atGridView)).BeginInit();
             this.dolnyPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
@@ -337,7 +337,7 @@ namespace MelviRia
             // 
             // splitContainer1.Panel2
             // 
-            this.splitContainer1.Panel2.Controls.Add(this.badGridView);
+            this.splitContainer1.Panel2.Controls.Add(this.atGridView);
             this.splitContainer1.Size = new System.Drawing.Size(714, 425);
             this.splitContainer1.SplitterDistance = 344;
             this.splitContainer1.TabIndex = 2;
@@ -417,30 +417,30 @@ namespace MelviRia
             this.label1.TabIndex = 0;
             this.label1.Text = "Filtry";
             // 
-            // badGridView
+            // atGridView
             // 
-            this.badGridView.AllowUserToAddRows = false;
-            this.badGridView.AllowUserToDeleteRows = false;
-            this.badGridView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.atGridView.AllowUserToAddRows = false;
+            this.atGridView.AllowUserToDeleteRows = false;
+            this.atGridView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.badGridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.badGridView.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
-            this.badGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.badGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.atGridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.atGridView.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
+            this.atGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.atGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.kt_at_typ,
             this.kt_at_id,
             this.kt_k_id,
             this.kt_at_nazwa,
             this.kt_val});
-            this.badGridView.Location = new System.Drawing.Point(0, 3);
-            this.badGridView.Name = "badGridView";
-            this.badGridView.Size = new System.Drawing.Size(714, 71);
-            this.badGridView.TabIndex = 0;
-            this.badGridView.Enter += new System.EventHandler(this.badGridView_Enter);
-            this.badGridView.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.badGridView_RowEnter);
-            this.badGridView.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.badGridView_CellDoubleClick);
-            this.badGridView.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.badGridView_CellValidating);
+            this.atGridView.Location = new System.Drawing.Point(0, 3);
+            this.atGridView.Name = "atGridView";
+            this.atGridView.Size = new System.Drawing.Size(714, 71);
+            this.atGridView.TabIndex = 0;
+            this.atGridView.Enter += new System.EventHandler(this.atGridView_Enter);
+            this.atGridView.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.atGridView_RowEnter);
+            this.atGridView.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.atGridView_CellDoubleClick);
+            this.atGridView.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.atGridView_CellValidating);
             // 
             // kt_at_typ
             // 
@@ -634,7 +634,7 @@ namespace MelviRia
             this.splitContainer1.ResumeLayout(false);
             this.filtrPanel.ResumeLayout(false);
             this.filtrPanel.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.badGridView)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.atGridView)).EndInit();
             this.dolnyPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
@@ -671,7 +671,7 @@ namespace MelviRia
         private System.Windows.Forms.Panel dolnyPanel;
         private System.Windows.Forms.Button closeButton;
         private System.Windows.Forms.Button saveButton;
-        private System.Windows.Forms.DataGridView badGridView;
+        private System.Windows.Forms.DataGridView atGridView;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.DataGridViewTextBoxColumn kt_at_typ;
         private System.Windows.Forms.DataGridViewTextBoxColumn kt_at_id;
@@ -712,8 +712,8 @@ namespace MelviRia
                 case "dataGridView1":
                     LoadData();
                     break;
-                case "badGridView":
-                    badLoadData();
+                case "atGridView":
+                    atLoadData();
                     break;
             }
         }
@@ -728,8 +728,8 @@ namespace MelviRia
                 case "dataGridView1":
                     dataGridView1_Enter(sender, e);
                     break;
-                case "badGridView":
-                    badGridView_Enter(sender, e);
+                case "atGridView":
+                    atGridView_Enter(sender, e);
                     break;
             }
         }
@@ -764,9 +764,9 @@ namespace MelviRia
                         {
                             current_grid = dataGridView1;
                         }
-                        else if (ds == badDS && current_grid != dataGridView1)
+                        else if (ds == atDS && current_grid != dataGridView1)
                         {
-                            current_grid = badGridView;
+                            current_grid = atGridView;
                         }
                     }
                     catch (Exception ex)
@@ -799,9 +799,9 @@ namespace MelviRia
         {
             db = _db;
             dsets[0] = DS;
-            dsets[1] = badDS;
+            dsets[1] = atDS;
             grids.Add(dataGridView1);
-            grids.Add(badGridView);
+            grids.Add(atGridView);
             LoadData();
             current_grid = dataGridView1;
             current_DS = DS;
@@ -812,12 +812,12 @@ namespace MelviRia
         {
             // A new person row has no id yet, so the attribute grid is emptied and unbound from
             // the previous person; edits still pending there are offered for saving first.
-            loaded_qc_id = "";
-            if (badDS.HasChanges())
+            loaded_k_id = "";
+            if (atDS.HasChanges())
             {
                 if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
             }
-            badDT.Clear();
+            atDT.Clear();
             // In query mode the new row is the condition row, so no defaults are put in; otherwise
             // status T and the placeholder symbol and name are filled in.
             if (!queryMode)
@@ -828,7 +828,7 @@ namespace MelviRia
             }
         }
 
-        private void badDT_TableNewRow(object sender, DataTableNewRowEventArgs e)
+        private void atDT_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
         }
 
@@ -840,7 +840,7 @@ namespace MelviRia
         private bool CanContinue(bool data_refresh)
         {
             this.Validate();
-            atBindingSource.EndEdit(); badBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
+            kBindingSource.EndEdit(); atBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
             // Nothing is asked for a read-only form or while dont_ask is set (ExecuteQuery's reload).
             if (AnyHasChanges() && !read_only && !dont_ask)
             {
@@ -856,43 +856,43 @@ namespace MelviRia
             return true;
         }
 
-        public void badLoadData()
+        public void atLoadData()
         {
-            badBindingSource.EndEdit(); // Mono: leaving the grid leaves its row in edit, unsaved
-            if (badDS.HasChanges())
+            atBindingSource.EndEdit(); // Mono: leaving the grid leaves its row in edit, unsaved
+            if (atDS.HasChanges())
             {
                 if (Commo.AskCommitNoCancel("Zmiany") == DialogResult.Yes) Commit(false);
             }
             // With no person selected, or a new row with an empty id, the attribute list is
             // cleared and the grid is disabled.
-            if (loaded_qc_id.Length == 0)
+            if (loaded_k_id.Length == 0)
             {
-                badDS.Clear();
-                badGridView.Enabled = false;
+                atDS.Clear();
+                atGridView.Enabled = false;
             }
             else
             {
                 // The id is inserted as-is, with no quoting, so it must hold a plain numeric key.
-                string SQL = "select at_id,at_typ,at_nazwa ,k_id,kt_val  from v_kontrahenci_at where k_id= " + loaded_qc_id;
+                string SQL = "select at_id,at_typ,at_nazwa ,k_id,kt_val  from v_kontrahenci_at where k_id= " + loaded_k_id;
                 // Only a filter built by a query on this grid is used; a query on the contractor
                 // list names contractor columns.
-                if (filter.Length > 1 && current_grid == badGridView) SQL = SQL + " and " + filter;
-                badDS = db.LoadData(SQL);
+                if (filter.Length > 1 && current_grid == atGridView) SQL = SQL + " and " + filter;
+                atDS = db.LoadData(SQL);
                 // LoadData returns a new DataSet each time, so dsets must be updated here or
                 // change checks and Commit would look at the old one.
-                dsets[1] = badDS;
-                badDT = badDS.Tables[0];
-                badDT.TableName = "kontrahenci_at";
-                if (badDT.Rows.Count == 0 && filter.Length > 0 && current_grid == badGridView)
+                dsets[1] = atDS;
+                atDT = atDS.Tables[0];
+                atDT.TableName = "kontrahenci_at";
+                if (atDT.Rows.Count == 0 && filter.Length > 0 && current_grid == atGridView)
                     MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // A query filter applies to one load only; it is cleared so that moving to the
                 // next person shows all attributes.
                 filter = "";
-                badBindingSource.DataSource = badDT;
-                badGridView.DataSource = badBindingSource;
-                GridNewRow.Mend(badGridView); // Mono: F11 here types the query row into "*"
+                atBindingSource.DataSource = atDT;
+                atGridView.DataSource = atBindingSource;
+                GridNewRow.Mend(atGridView); // Mono: F11 here types the query row into "*"
                 // This handler is attached to every new table and does nothing.
-                badDT.TableNewRow += new DataTableNewRowEventHandler(badDT_TableNewRow);
+                atDT.TableNewRow += new DataTableNewRowEventHandler(atDT_TableNewRow);
             }
         }
 
@@ -910,9 +910,9 @@ namespace MelviRia
             DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
             if (DT.Rows.Count == 0 && filter.Length > 0)
                 MessageBox.Show("Zapytanie nie znalazło żadnego kontrahenta", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            atBindingSource.DataSource = DT;
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            kBindingSource.DataSource = DT;
+            dbNavigator.BindingSource = kBindingSource;
+            dataGridView1.DataSource = kBindingSource;
             GridNewRow.Mend(dataGridView1);
             if (read_only)
             {
@@ -939,10 +939,10 @@ namespace MelviRia
             }
             else
             {
-                if (current_grid == badGridView)
+                if (current_grid == atGridView)
                 {
-                    badGridView.AllowUserToAddRows = false;
-                    badGridView.AllowUserToDeleteRows = false;
+                    atGridView.AllowUserToAddRows = false;
+                    atGridView.AllowUserToDeleteRows = false;
                 }
                 else
                 {
@@ -967,7 +967,7 @@ namespace MelviRia
             current_DS.Clear();
             current_grid.Focus();
             // A query on the person list also drops the attributes of the former person.
-            if (current_grid == dataGridView1) badDS.Clear();
+            if (current_grid == dataGridView1) atDS.Clear();
             statusLabel.Text = "Tryb zapytań";
             current_grid.AllowUserToAddRows = true;
             entQueryButton.Enabled = false;
@@ -1110,18 +1110,18 @@ namespace MelviRia
             }
             if (id.Length == 0)
             {
-                badGridView.Enabled = false;
+                atGridView.Enabled = false;
             }
             else
             {
-                badGridView.Enabled = true;
+                atGridView.Enabled = true;
             }
             // Attributes are reloaded only when the selected person changes, not on every row
             // enter.
-            if (loaded_qc_id != id)
+            if (loaded_k_id != id)
             {
-                loaded_qc_id = id;
-                badLoadData();
+                loaded_k_id = id;
+                atLoadData();
             }
         }
 
@@ -1130,9 +1130,9 @@ namespace MelviRia
             // The navigator is rebound to whichever grid gets focus, so Add, Delete and the
             // position controls act on that grid.
             Commo.LeaveGrid(current_grid);
-            atBindingSource.DataSource = DT;
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            kBindingSource.DataSource = DT;
+            dbNavigator.BindingSource = kBindingSource;
+            dataGridView1.DataSource = kBindingSource;
             current_grid = dataGridView1;
             current_DS = DS;
             current_DT = DT;
@@ -1146,15 +1146,15 @@ namespace MelviRia
             Commo.EnterGrid(current_grid);
         }
 
-        private void badGridView_Enter(object sender, EventArgs e)
+        private void atGridView_Enter(object sender, EventArgs e)
         {
             Commo.LeaveGrid(current_grid);
-            badBindingSource.DataSource = badDT;
-            dbNavigator.BindingSource = badBindingSource;
-            badGridView.DataSource = badBindingSource;
-            current_grid = badGridView;
-            current_DS = badDS;
-            current_DT = badDT;
+            atBindingSource.DataSource = atDT;
+            dbNavigator.BindingSource = atBindingSource;
+            atGridView.DataSource = atBindingSource;
+            current_grid = atGridView;
+            current_DS = atDS;
+            current_DT = atDT;
             if (!queryMode && !read_only)
             {
                 // Attribute rows cannot be added or deleted from the navigator; only their values
@@ -1165,7 +1165,7 @@ namespace MelviRia
             Commo.EnterGrid(current_grid);
         }
 
-        private void badGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void atGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
         }
 
@@ -1179,11 +1179,11 @@ namespace MelviRia
             if (!queryMode) Commit(true);
         }
 
-        private void badGridView_RowEnter(object sender, DataGridViewCellEventArgs e)
+        private void atGridView_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
         }
 
-        private void badGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void atGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // Empty or null input is never checked, so a blank attribute value always passes and
             // can clear a typed value.
@@ -1195,7 +1195,7 @@ namespace MelviRia
             {
                 // A column index that cannot be resolved ends validation quietly instead of
                 // blocking the edit.
-                columnName = badGridView.Columns[e.ColumnIndex].Name.ToString();
+                columnName = atGridView.Columns[e.ColumnIndex].Name.ToString();
             }
             catch (Exception)
             {
@@ -1205,7 +1205,7 @@ namespace MelviRia
             {
                 // Only the value column is checked, against the type stored in the hidden at_typ
                 // cell of the same row; an empty type skips the check.
-                string fieldType = badGridView.Rows[e.RowIndex].Cells["kt_at_typ"].Value.ToString();
+                string fieldType = atGridView.Rows[e.RowIndex].Cells["kt_at_typ"].Value.ToString();
                 if (fieldType.Length > 0)
                     if (!Commo.CheckField(val, fieldType)) e.Cancel = true;
             }
@@ -1259,7 +1259,7 @@ namespace MelviRia
             // Typing in the filter boxes narrows the loaded rows in memory through
             // BindingSource.Filter and never goes to the database; each box is a prefix match, for
             // example symbol "AB" gives "k_symbol like 'AB%'".
-            atBindingSource.Filter = f;
+            kBindingSource.Filter = f;
         }
 
         private void FiltrSymbolTextBox_TextChanged(object sender, EventArgs e)

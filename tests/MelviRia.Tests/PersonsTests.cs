@@ -84,13 +84,13 @@ namespace MelviRia.Tests
                     ((ToolStripMenuItem)Get(m, "kontrahenciToolStripMenuItem")).PerformClick();
                     KartaOsoby f = KartaOsoby.GetKartaOsobyInstance();
                     var k = (DataGridView)Get(f, "dataGridView1");
-                    var v = (DataRowView)((DataGridView)Get(f, "badGridView")).Rows[0].DataBoundItem;
+                    var v = (DataRowView)((DataGridView)Get(f, "atGridView")).Rows[0].DataBoundItem;
                     v.BeginEdit();
                     v["kt_val"] = "999";
                     Assert.Single(Dialogs.Answer(() => QcTests.Click(k, "k_nazwa", 1), DialogResult.Yes));
                     Assert.Equal("1 999,2 222", t.Scalar("select group_concat(kt_k_id||' '||kt_val) from (select * from kontrahenci_at order by kt_k_id)"));
                     // F11 on the attributes, a value, F12: the matching attribute of the chosen contractor.
-                    var bad = (DataGridView)Get(f, "badGridView");
+                    var bad = (DataGridView)Get(f, "atGridView");
                     QcTests.Click(bad, "kt_val", 0);
                     Key(f, Keys.F11);
                     CatalogueTests.Type(bad, 0, "kt_val", "2%");
