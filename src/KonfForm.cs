@@ -27,7 +27,7 @@ namespace MelviRia
         private Db db;
         private DataSet DS = new DataSet();
         private DataTable DT = new DataTable();
-        private BindingSource atBindingSource = new BindingSource();
+        private BindingSource bindingSource = new BindingSource();
         // Parameters of the query given to SetDb (a derived form adds them before calling it).
         protected List<SQLiteParameter> pars = new List<SQLiteParameter>();
         private string query = "";
@@ -56,13 +56,13 @@ namespace MelviRia
             // 
             this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView1.Name = "dataGridView1";
-            this.dataGridView1.DataSource = this.atBindingSource;
+            this.dataGridView1.DataSource = this.bindingSource;
             GridNewRow.Mend(this.dataGridView1);
             this.dataGridView1.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_RowEnter);
             // 
             // dbNavigator
             // 
-            this.dbNavigator.BindingSource = this.atBindingSource;
+            this.dbNavigator.BindingSource = this.bindingSource;
             this.dbNavigator.CountItemFormat = "z {0}";
             this.AddButton = this.dbNavigator.AddNewItem;
             this.AddButton.Text = "Dodaj";
@@ -144,7 +144,7 @@ namespace MelviRia
             DT = DS.Tables[0];
             DT.TableName = table;
             if (DT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show(m_caption + ": Zapytanie nie znalazło elementów", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            atBindingSource.DataSource = DT;
+            bindingSource.DataSource = DT;
             DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
             if (read_only)
             {
@@ -170,7 +170,7 @@ namespace MelviRia
         private bool Commit(bool data_refresh)
         {
             this.Validate();
-            atBindingSource.EndEdit(); // Mono: Validate() leaves the new row in edit, unsaved
+            bindingSource.EndEdit(); // Mono: Validate() leaves the new row in edit, unsaved
             bool ok = true;
             if (DS.HasChanges())
             {

@@ -18,7 +18,7 @@ namespace MelviRia
         // Profile
         private DataSet DS = new DataSet();
         private DataTable DT = new DataTable();
-        private BindingSource atBindingSource = new BindingSource();
+        private BindingSource proBindingSource = new BindingSource();
 
         // Lista aparatów powiązana z profilem
         private DataSet ampDS = new DataSet();
@@ -378,11 +378,11 @@ namespace MelviRia
 
 
 
-            atBindingSource.DataSource = DT;
+            proBindingSource.DataSource = DT;
 
-            dbNavigator.BindingSource = atBindingSource;
+            dbNavigator.BindingSource = proBindingSource;
             // Powiązanie bazy danych z GridView
-            dataGridView1.DataSource = atBindingSource;
+            dataGridView1.DataSource = proBindingSource;
             GridNewRow.Mend(dataGridView1);
             if (read_only)
             {
@@ -625,10 +625,10 @@ namespace MelviRia
             // LeaveGrid is called before current_grid is reassigned, so it gets the grid that is
             // losing focus; on the first entry that value is null.
             Commo.LeaveGrid(current_grid);
-            atBindingSource.DataSource = DT;
+            proBindingSource.DataSource = DT;
 
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            dbNavigator.BindingSource = proBindingSource;
+            dataGridView1.DataSource = proBindingSource;
             current_grid = dataGridView1;
             
             current_DS = DS;

@@ -15,7 +15,7 @@ namespace MelviRia
         private Db db;
         private DataSet DS = new DataSet();
         private DataTable DT = new DataTable();
-        private BindingSource atBindingSource = new BindingSource();
+        private BindingSource qcBindingSource = new BindingSource();
 
         private DataSet badDS = new DataSet();
         private DataTable badDT = new DataTable();
@@ -174,9 +174,9 @@ namespace MelviRia
         {
             Commo.LeaveGrid(current_grid);
 
-            atBindingSource.DataSource = DT;
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            qcBindingSource.DataSource = DT;
+            dbNavigator.BindingSource = qcBindingSource;
+            dataGridView1.DataSource = qcBindingSource;
 
             current_grid = dataGridView1;
             current_DS = DS;
@@ -595,7 +595,7 @@ namespace MelviRia
         private bool CanContinue(bool data_refresh)
         {
             this.Validate();
-            atBindingSource.EndEdit(); badBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
+            qcBindingSource.EndEdit(); badBindingSource.EndEdit(); // Mono: Validate() leaves the row in edit, unsaved
             if (AnyHasChanges() && !read_only  && !dont_ask)
             {
                 DialogResult res = Commo.AskCommit(m_caption);
@@ -670,9 +670,9 @@ namespace MelviRia
                 MessageBox.Show("Zapytanie nie znalazło żadnej kontrolki", "Brak danych",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             filter = ""; // the tests of the found control take no control filter
-            atBindingSource.DataSource = DT;
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            qcBindingSource.DataSource = DT;
+            dbNavigator.BindingSource = qcBindingSource;
+            dataGridView1.DataSource = qcBindingSource;
             GridNewRow.Mend(dataGridView1);
          
             if (read_only)
