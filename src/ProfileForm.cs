@@ -101,9 +101,9 @@ namespace MelviRia
         private string typ = "";
         public bool AnyHasChanges()
         {
-            foreach (DataSet DS in dsets)
+            foreach (DataSet ds in dsets)
             {
-                if (DS.HasChanges()) return true;
+                if (ds.HasChanges()) return true;
             }
             return false;
         }
@@ -860,27 +860,27 @@ namespace MelviRia
 
         private void ampGridView_EnabledChanged(object sender, EventArgs e)
         {
-            // The suffix en is added or removed only once, so toggling Enabled several times never
+            // The suffix is added or removed only once, so toggling Enabled several times never
             // stacks it on the label.
-            if (ampGridView.Enabled) if (this.ampLabel.Text.EndsWith(en)) this.ampLabel.Text = ampLabel.Text.Replace(en, "");
-            if (!ampGridView.Enabled) if (!this.ampLabel.Text.EndsWith(en)) this.ampLabel.Text += en;
+            if (ampGridView.Enabled) if (this.ampLabel.Text.EndsWith(blokada)) this.ampLabel.Text = ampLabel.Text.Replace(blokada, "");
+            if (!ampGridView.Enabled) if (!this.ampLabel.Text.EndsWith(blokada)) this.ampLabel.Text += blokada;
 
         }
         private void ppGridView_EnabledChanged(object sender, EventArgs e)
         {
             proButton.Enabled = ppGridView.Enabled;
-            if (ppGridView.Enabled) if (this.proButton.Text.EndsWith(en)) this.proButton.Text = proButton.Text.Replace(en, "");
-            if (!ppGridView.Enabled) if (!this.proButton.Text.EndsWith(en)) this.proButton.Text += en;
+            if (ppGridView.Enabled) if (this.proButton.Text.EndsWith(blokada)) this.proButton.Text = proButton.Text.Replace(blokada, "");
+            if (!ppGridView.Enabled) if (!this.proButton.Text.EndsWith(blokada)) this.proButton.Text += blokada;
 
         }
         private void badGridView_EnabledChanged(object sender, EventArgs e)
         {
             badButton.Enabled = badGridView.Enabled;
-            if (badGridView.Enabled) if (this.badButton.Text.EndsWith(en)) this.badButton.Text = badButton.Text.Replace(en, "");
-            if (!badGridView.Enabled) if (!this.badButton.Text.EndsWith(en)) this.badButton.Text += en;
+            if (badGridView.Enabled) if (this.badButton.Text.EndsWith(blokada)) this.badButton.Text = badButton.Text.Replace(blokada, "");
+            if (!badGridView.Enabled) if (!this.badButton.Text.EndsWith(blokada)) this.badButton.Text += blokada;
 
         }
-        private string en = " BLOKADA";
+        private string blokada = " BLOKADA";
 
         private void dataGridView1_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {

@@ -443,9 +443,9 @@ namespace MelviRia
         /// </summary>
         public bool AnyHasChanges()
         {
-            foreach (DataSet DS in dsets)
+            foreach (DataSet ds in dsets)
             {
-                if (DS.HasChanges()) return true;
+                if (ds.HasChanges()) return true;
             }
             return false;
         }
@@ -457,16 +457,16 @@ namespace MelviRia
             bool retv = true;
 
         
-            foreach (DataSet DS in dsets)
+            foreach (DataSet ds in dsets)
             {
             
-                if (DS.HasChanges() && (!tests_only || DS == badDS))
+                if (ds.HasChanges() && (!tests_only || ds == badDS))
                 {
                 	// Sample results are written as an analyser series before the row changes are
                 	// saved. The dsp_wynik column is only a blank placeholder in the select, so
                 	// these values are never saved with the row; they reach the database only
                 	// through this series.
-                	if (DS == this.badDS)
+                	if (ds == this.badDS)
                 {
                 	//tworzenie serii
                 	if (this.cur_masz_id.Length > 0 && this.dataTextBox.Text.Length > 0)
@@ -513,10 +513,10 @@ namespace MelviRia
                     // The assignment keeps the result of the last data set that had changes, so an
                     // earlier failure can be hidden by a later success. A failed save rolls back
                     // the in-memory edits of that set, so the user loses them.
-                    if ((retv = db.DoCommit(DS)))
-                        DS.AcceptChanges();
+                    if ((retv = db.DoCommit(ds)))
+                        ds.AcceptChanges();
                     else
-                        DS.RejectChanges();
+                        ds.RejectChanges();
                 }
             }
 
@@ -741,7 +741,7 @@ namespace MelviRia
             // first.
             if (!queryMode) if (!CanContinue()) return;
 
-            DataTable DT = current_DS.Tables[0];
+            DataTable dt = current_DS.Tables[0];
             filter = "";
 
             string cur_name = current_grid.Name;
@@ -749,9 +749,9 @@ namespace MelviRia
             {
                 this.Validate();           
                 // Column 0 is skipped. In both tables it is the id column.
-                for (int i = 1; i < DT.Columns.Count; i++)
+                for (int i = 1; i < dt.Columns.Count; i++)
                 {
-                    string cName = DT.Columns[i].ColumnName;
+                    string cName = dt.Columns[i].ColumnName;
                     if (current_grid.Rows[0].Cells[cName].Value != null)
                     {
                         string qq = current_grid.Rows[0].Cells[cName].Value.ToString();
