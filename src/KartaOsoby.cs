@@ -103,13 +103,13 @@ namespace MelviRia
             this.saveButton = new System.Windows.Forms.Button();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            this.p_id = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.p_nazwisko = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.p_imie = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.p_pid = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.k_id = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.k_nazwa = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.k_symbol = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.k_kod = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.p_ur = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.p_plec = new System.Windows.Forms.DataGridViewComboBoxColumn();
-            this.p_status = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.k_status = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.p_time = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.statusStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dbNavigator)).BeginInit();
@@ -520,11 +520,11 @@ namespace MelviRia
             | System.Windows.Forms.AnchorStyles.Right)));
             this.dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.p_id,
-            this.p_imie,
-            this.p_nazwisko,
-            this.p_pid,
-            this.p_status});
+            this.k_id,
+            this.k_symbol,
+            this.k_nazwa,
+            this.k_kod,
+            this.k_status});
             this.dataGridView1.Location = new System.Drawing.Point(3, 50);
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.Size = new System.Drawing.Size(703, 291);
@@ -533,37 +533,37 @@ namespace MelviRia
             this.dataGridView1.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_RowEnter_1);
             this.dataGridView1.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView1_CellValidating);
             // 
-            // p_id
+            // k_id
             // 
-            this.p_id.DataPropertyName = "k_id";
-            this.p_id.Frozen = true;
-            this.p_id.HeaderText = "k_id";
-            this.p_id.Name = "k_id";
-            this.p_id.Visible = false;
-            this.p_id.Width = 5;
+            this.k_id.DataPropertyName = "k_id";
+            this.k_id.Frozen = true;
+            this.k_id.HeaderText = "k_id";
+            this.k_id.Name = "k_id";
+            this.k_id.Visible = false;
+            this.k_id.Width = 5;
             // 
-            // p_nazwisko
+            // k_nazwa
             // 
-            this.p_nazwisko.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.p_nazwisko.DataPropertyName = "k_nazwa";
-            this.p_nazwisko.HeaderText = "Nazwa";
-            this.p_nazwisko.Name = "k_nazwa";
+            this.k_nazwa.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.k_nazwa.DataPropertyName = "k_nazwa";
+            this.k_nazwa.HeaderText = "Nazwa";
+            this.k_nazwa.Name = "k_nazwa";
             // 
-            // p_imie
+            // k_symbol
             // 
-            this.p_imie.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_imie.DataPropertyName = "k_symbol";
-            this.p_imie.HeaderText = "Symbol";
-            this.p_imie.Name = "k_symbol";
-            this.p_imie.Width = 51;
+            this.k_symbol.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
+            this.k_symbol.DataPropertyName = "k_symbol";
+            this.k_symbol.HeaderText = "Symbol";
+            this.k_symbol.Name = "k_symbol";
+            this.k_symbol.Width = 51;
             // 
-            // p_pid
+            // k_kod
             // 
-            this.p_pid.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_pid.DataPropertyName = "k_kod";
-            this.p_pid.HeaderText = "Kod";
-            this.p_pid.Name = "k_kod";
-            this.p_pid.Width = 83;
+            this.k_kod.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
+            this.k_kod.DataPropertyName = "k_kod";
+            this.k_kod.HeaderText = "Kod";
+            this.k_kod.Name = "k_kod";
+            this.k_kod.Width = 83;
             // 
             // p_ur
             // 
@@ -587,15 +587,15 @@ namespace MelviRia
             this.p_plec.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.p_plec.Width = 55;
             // 
-            // p_status
+            // k_status
             // 
-            this.p_status.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.p_status.DataPropertyName = "k_status";
-            this.p_status.FalseValue = "N";
-            this.p_status.HeaderText = "Akt";
-            this.p_status.Name = "k_status";
-            this.p_status.TrueValue = "T";
-            this.p_status.Width = 29;
+            this.k_status.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
+            this.k_status.DataPropertyName = "k_status";
+            this.k_status.FalseValue = "N";
+            this.k_status.HeaderText = "Akt";
+            this.k_status.Name = "k_status";
+            this.k_status.TrueValue = "T";
+            this.k_status.Width = 29;
             // 
             // p_time
             // 
@@ -687,13 +687,13 @@ namespace MelviRia
         private System.Windows.Forms.TextBox FiltrKodTextBox;
         private System.Windows.Forms.TextBox FiltrNazwaTextBox;
         private System.Windows.Forms.DataGridView dataGridView1;
-        private System.Windows.Forms.DataGridViewTextBoxColumn p_id;
-        private System.Windows.Forms.DataGridViewTextBoxColumn p_nazwisko;
-        private System.Windows.Forms.DataGridViewTextBoxColumn p_imie;
-        private System.Windows.Forms.DataGridViewTextBoxColumn p_pid;
+        private System.Windows.Forms.DataGridViewTextBoxColumn k_id;
+        private System.Windows.Forms.DataGridViewTextBoxColumn k_nazwa;
+        private System.Windows.Forms.DataGridViewTextBoxColumn k_symbol;
+        private System.Windows.Forms.DataGridViewTextBoxColumn k_kod;
         private System.Windows.Forms.DataGridViewTextBoxColumn p_ur;
         private System.Windows.Forms.DataGridViewComboBoxColumn p_plec;
-        private System.Windows.Forms.DataGridViewCheckBoxColumn p_status;
+        private System.Windows.Forms.DataGridViewCheckBoxColumn k_status;
         private System.Windows.Forms.DataGridViewTextBoxColumn p_time;
 
         /// <summary>
