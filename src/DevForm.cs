@@ -16,7 +16,7 @@ namespace MelviRia
         private Db db;
         private DataSet DS = new DataSet();
         private DataTable DT = new DataTable();
-        private BindingSource atBindingSource = new BindingSource();
+        private BindingSource maszBindingSource = new BindingSource();
 
         // Ustawienia bieżącego urządzenia: każdy atrybut poziomu M z wartością, o ile jest
         private DataSet devDS = new DataSet();
@@ -121,9 +121,9 @@ namespace MelviRia
             dsets[0] = DS;
             if (DT.Rows.Count == 0 && filter.Length > 0) MessageBox.Show("Zapytanie nie znalazło żadnego urządzenia", "Brak danych", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             filter = "";
-            atBindingSource = new BindingSource(DT, "");
-            dbNavigator.BindingSource = atBindingSource;
-            dataGridView1.DataSource = atBindingSource;
+            maszBindingSource = new BindingSource(DT, "");
+            dbNavigator.BindingSource = maszBindingSource;
+            dataGridView1.DataSource = maszBindingSource;
             GridNewRow.Mend(dataGridView1);
             dataGridView1.Columns["dsp_prot_symbol"].DefaultCellStyle = Commo.LockStyle;
             DT.TableNewRow += new DataTableNewRowEventHandler(DT_TableNewRow);
@@ -224,7 +224,7 @@ namespace MelviRia
         private void dataGridView1_Enter(object sender, EventArgs e)
         {
             Commo.LeaveGrid(current_grid);
-            dbNavigator.BindingSource = atBindingSource;
+            dbNavigator.BindingSource = maszBindingSource;
             current_grid = dataGridView1;
             current_DS = DS;
             if (!queryMode && !read_only)
