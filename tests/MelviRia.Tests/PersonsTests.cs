@@ -90,12 +90,12 @@ namespace MelviRia.Tests
                     Assert.Single(Dialogs.Answer(() => QcTests.Click(k, "k_nazwa", 1), DialogResult.Yes));
                     Assert.Equal("1 999,2 222", t.Scalar("select group_concat(kt_k_id||' '||kt_val) from (select * from kontrahenci_at order by kt_k_id)"));
                     // F11 on the attributes, a value, F12: the matching attribute of the chosen contractor.
-                    var bad = (DataGridView)Get(f, "atGridView");
-                    QcTests.Click(bad, "kt_val", 0);
+                    var at = (DataGridView)Get(f, "atGridView");
+                    QcTests.Click(at, "kt_val", 0);
                     Key(f, Keys.F11);
-                    CatalogueTests.Type(bad, 0, "kt_val", "2%");
+                    CatalogueTests.Type(at, 0, "kt_val", "2%");
                     Assert.Empty(Dialogs.Answer(() => Key(f, Keys.F12)));
-                    Assert.Equal("222", bad.Rows[0].Cells["kt_val"].Value);
+                    Assert.Equal("222", at.Rows[0].Cells["kt_val"].Value);
                     // F4 in query mode on the contractors stores no condition row; F12 runs the query.
                     QcTests.Click(k, "k_nazwa", 0);
                     Key(f, Keys.F11);
